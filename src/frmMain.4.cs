@@ -1,0 +1,786 @@
+#region Using Directives
+
+using System;
+using System.Data;
+using System.Data.OleDb;
+using System.Drawing;
+using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
+
+#endregion Using Directives
+
+namespace DalnoLio
+{
+    public partial class frmMain : Form
+    {
+        #region "funPieShow"
+
+        /// <summary>
+        /// Charts the chosen user's readings of one kind between the two dates as a 3D pie of band
+        /// shares. Any exception from the query, the number parsing or the chart calls is caught
+        /// and ignored, and the chart stays as far as it got.
+        /// </summary>
+        private void funPieShow()
+        {
+            string strD1 = "";
+            string strM1 = "";
+            string strY1 = "";
+            if (Convert.ToString(txtDFrom.Value.Date.Day).Length == 1)
+            {
+                strD1 = "0" + Convert.ToString(txtDFrom.Value.Date.Day);
+            }
+            else
+            {
+                strD1 = Convert.ToString(txtDFrom.Value.Date.Day);
+            }
+
+            if (Convert.ToString(txtDFrom.Value.Date.Month).Length == 1)
+            {
+                strM1 = "0" + Convert.ToString(txtDFrom.Value.Date.Month);
+            }
+            else
+            {
+                strM1 = Convert.ToString(txtDFrom.Value.Date.Month);
+            }
+
+            if (Convert.ToString(txtDFrom.Value.Date.Year).Length == 1)
+            {
+                strY1 = "0" + Convert.ToString(txtDFrom.Value.Date.Year);
+            }
+            else
+            {
+                strY1 = Convert.ToString(txtDFrom.Value.Date.Year);
+            }
+
+            // Day and month are padded to two digits before building the month/day/year text. For
+            // example, day 5 of month 3 gives "03/05/" followed by the year. Only years 1 to 9 are
+            // one digit long, so four-digit years pass through unchanged.
+            string strFromD = strM1 + "/" + strD1 + "/" + strY1;
+
+            string strD2 = "";
+            string strM2 = "";
+            string strY2 = "";
+            if (Convert.ToString(txtDTo.Value.Date.Day).Length == 1)
+            {
+                strD2 = "0" + Convert.ToString(txtDTo.Value.Date.Day);
+            }
+            else
+            {
+                strD2 = Convert.ToString(txtDTo.Value.Date.Day);
+            }
+
+            if (Convert.ToString(txtDTo.Value.Date.Month).Length == 1)
+            {
+                strM2 = "0" + Convert.ToString(txtDTo.Value.Date.Month);
+            }
+            else
+            {
+                strM2 = Convert.ToString(txtDTo.Value.Date.Month);
+            }
+
+            if (Convert.ToString(txtDTo.Value.Date.Year).Length == 1)
+            {
+                strY2 = "0" + Convert.ToString(txtDTo.Value.Date.Year);
+            }
+            else
+            {
+                strY2 = Convert.ToString(txtDTo.Value.Date.Year);
+            }
+
+            // The end date is built the same way as the start date, so both literals share the
+            // same layout.
+            string strToD = strM2 + "/" + strD2 + "/" + strY2;
+
+            // The title is blanked before anything can fail and is set again only at the end of a
+            // successful run. A failed run therefore never shows the previous run's title.
+            chPie.Titles[0].Text = "";
+            try
+            {
+                string strMode = "";
+                // "All" leaves the mode empty, so the LIKE pattern becomes just "%" and matches
+                // every mode. Any other choice is matched as a prefix, because "%" is appended to
+                // it.
+                if (cmbVType.Text != "All")
+                {
+                    strMode = cmbVType.Text;
+                }
+                string strSelect;
+                strSelect = "SELECT Category,MeterDateTime,MeterDate,Data,Data1,";
+                strSelect = strSelect + " UserName,Mode,DateValue,DateTimeValue,";
+                strSelect += " TimeValue,EntryType FROM MeterMaster ";
+                // OleDb ignores parameter names and binds "?" markers by position. The three
+                // AddWithValue calls below must therefore stay in the same order as the markers:
+                // Category, then Mode, then UserName.
+                strSelect = strSelect + " WHERE Category = ? AND ";
+                strSelect = strSelect + " Mode like ? AND ";
+                strSelect = strSelect + " UserName = ? AND ";
+                // The range is pasted in as Jet "#...#" date literals rather than bound as
+                // parameters. Access reads those literals as month/day/year whatever the machine's
+                // locale is, so strFromD and strToD must stay in that order. BETWEEN includes both
+                // ends.
+                strSelect = strSelect + " MeterDate BETWEEN #" + strFromD + "# and #" + strToD + "# ";
+                strSelect += " ORDER BY MeterDateTime;";
+                DataSet dsRecord = new DataSet();
+
+                OleDbDataAdapter dadapter = new OleDbDataAdapter(strSelect, connAccess);
+                dadapter.SelectCommand.Parameters.AddWithValue("@Category", cmbMType.Text);
+                dadapter.SelectCommand.Parameters.AddWithValue("@Mode", strMode + "%");
+                dadapter.SelectCommand.Parameters.AddWithValue("@UserName", cmbUser.Text);
+                dadapter.Fill(dsRecord);
+                // Clearing first guarantees that Series[0] below is the series built in this call,
+                // never one left over from an earlier chart.
+                chPie.Series.Clear();
+
+                // Counter roles in this branch: sum0 is Moderate, sum1 is Normal, sum2 is Border
+                // High and sum3 is High. The names of the ans variables do not follow the same
+                // pattern in the other branches.
+                if (cmbMType.Text == "BP")
+                {
+                    float sum3 = 0;
+                    float sum2 = 0;
+                    float sum1 = 0;
+                    float sum0 = 0;
+                    float total = 0;
+                    if (dsRecord.Tables[0].Rows.Count > 0)
+                    {
+                        // Total is the number of fetched rows, and every row counts toward it.
+                        // Each branch runs only when at least one row came back, so the divisions
+                        // below never divide by zero.
+                        total = dsRecord.Tables[0].Rows.Count;
+                        for (int i = 0; i < dsRecord.Tables[0].Rows.Count; i++)
+                        {
+                            string strOldV = dsRecord.Tables[0].Rows[i]["Data"].ToString();
+                            string strOldV1 = dsRecord.Tables[0].Rows[i]["Data1"].ToString();
+                            // Data and Data1 are parsed with the current culture. A value that
+                            // will not parse throws, and the catch below abandons the whole chart,
+                            // not just that row.
+                            double strV = Convert.ToDouble(strOldV);
+                            double strV1 = Convert.ToDouble(strOldV1);
+                            // The order of the tests decides the band. High is checked first and
+                            // needs only one of the two values over its limit. Border High is
+                            // checked next in the same way. Normal needs both values inside their
+                            // ranges. Everything else is Moderate. For example, 125/85 fails every
+                            // earlier test (125 is not below 120) and lands in Moderate, while
+                            // 110/70 is Normal.
+                            if (strV >= 180 || strV1 >= 100)
+                            {
+                                sum3++;
+                            }
+                            else if (strV >= 130 || strV1 >= 90)
+                            {
+                                sum2++;
+                            }
+                            else if (strV >= 90 && strV < 120 && strV1 >= 60 && strV1 < 80)
+                            {
+                                sum1++;
+                            }
+                            else
+                            {
+                                sum0++;
+                            }
+                        }
+                        // Shares are whole percentages of all fetched rows. For example, 3 rows
+                        // out of 7 is 42.857, which rounds to 43. Math.Round rounds halves to
+                        // even, so 1 of 8 (12.5) becomes 12. The rounded shares need not add up to
+                        // 100.
+                        double ans = (sum0 * 100) / total;
+                        ans = Math.Round(ans);
+
+                        double ans1 = (sum1 * 100) / total;
+                        ans1 = Math.Round(ans1);
+
+                        double ans2 = (sum2 * 100) / total;
+                        ans2 = Math.Round(ans2);
+
+                        double ans3 = (sum3 * 100) / total;
+                        ans3 = Math.Round(ans3);
+
+                        chPie.Series.Add("BP");
+                        chPie.Series[0].ChartType = SeriesChartType.Pie;
+                        int j = 0;
+                        // A band whose rounded share is zero gets no slice. For example, 1 reading
+                        // out of 250 is 0.4%, which rounds to 0. Because bands can be skipped, j
+                        // tracks the index of the point just added, so the colour lands on the
+                        // right slice.
+                        if (ans > 0)
+                        {
+                            chPie.Series[0].Points.AddXY("Moderate", ans);
+                            // Each band label always gets the same colour, whichever reading kind
+                            // is charted.
+                            chPie.Series[0].Points[j].Color = Color.FromArgb(238, 221, 130);
+                            j++;
+                        }
+                        if (ans1 > 0)
+                        {
+                            chPie.Series[0].Points.AddXY("Normal", ans1);
+                            chPie.Series[0].Points[j].Color = Color.FromArgb(154, 205, 50);
+                            j++;
+                        }
+                        if (ans2 > 0)
+                        {
+                            chPie.Series[0].Points.AddXY("Border High", ans2);
+                            chPie.Series[0].Points[j].Color = Color.FromArgb(255, 165, 0);
+                            j++;
+                        }
+                        if (ans3 > 0)
+                        {
+                            chPie.Series[0].Points.AddXY("High", ans3);
+                            chPie.Series[0].Points[j].Color = Color.FromArgb(255, 127, 80);
+                            j++;
+                        }
+                    }
+                }
+
+                // For HbA1c, readings below 5.7 count as Normal, 5.7 to 6.4 as Moderate, and 6.5
+                // and above as High.
+                if (cmbMType.Text == "HbA1c")
+                {
+                    float sum = 0;
+                    float sum1 = 0;
+                    float sum2 = 0;
+                    float sum3 = 0;
+                    float total2 = 0;
+                    if (dsRecord.Tables[0].Rows.Count > 0)
+                    {
+                        total2 = dsRecord.Tables[0].Rows.Count;
+                        for (int i = 0; i < dsRecord.Tables[0].Rows.Count; i++)
+                        {
+                            string strOldV = dsRecord.Tables[0].Rows[i]["Data"].ToString();
+                            double strV = Convert.ToDouble(strOldV);
+                            if (strV < 5.7)
+                            {
+                                sum1++;
+                            }
+                            else if (strV >= 5.7 && strV <= 6.4)
+                            {
+                                sum++;
+                            }
+                            else if (strV >= 6.5)
+                            {
+                                sum3++;
+                            }
+                        }
+                        // The share variables are named in reverse here. ans3 comes from sum
+                        // (Moderate), ans2 from sum1 (Normal), ans1 from sum2 (Border High) and
+                        // ans from sum3 (High). The same mapping holds in every branch below.
+                        double ans3 = (sum * 100) / total2;
+                        ans3 = Math.Round(ans3);
+
+                        double ans2 = (sum1 * 100) / total2;
+                        ans2 = Math.Round(ans2);
+
+                        double ans1 = (sum2 * 100) / total2;
+                        ans1 = Math.Round(ans1);
+
+                        double ans = (sum3 * 100) / total2;
+                        ans = Math.Round(ans);
+                        chPie.Series.Add("HbA1c");
+                        chPie.Series[0].ChartType = SeriesChartType.Pie;
+
+                        int j = 0;
+                        if (ans3 > 0)
+                        {
+                            chPie.Series[0].Points.AddXY("Moderate", ans3);
+                            chPie.Series[0].Points[j].Color = Color.FromArgb(238, 221, 130);
+                            j++;
+                        }
+                        if (ans2 > 0)
+                        {
+                            chPie.Series[0].Points.AddXY("Normal", ans2);
+                            chPie.Series[0].Points[j].Color = Color.FromArgb(154, 205, 50);
+                            j++;
+                        }
+                        if (ans1 > 0)
+                        {
+                            chPie.Series[0].Points.AddXY("Border High", ans1);
+                            chPie.Series[0].Points[j].Color = Color.FromArgb(255, 165, 0);
+                            j++;
+                        }
+                        if (ans > 0)
+                        {
+                            chPie.Series[0].Points.AddXY("High", ans);
+                            chPie.Series[0].Points[j].Color = Color.FromArgb(255, 127, 80);
+                            j++;
+                        }
+                    }
+                }
+
+                if (cmbMType.Text == "Hemoglobin")
+                {
+                    float sum = 0;
+                    float sum1 = 0;
+                    float sum2 = 0;
+                    float sum3 = 0;
+                    float total2 = 0;
+                    if (dsRecord.Tables[0].Rows.Count > 0)
+                    {
+                        total2 = dsRecord.Tables[0].Rows.Count;
+                        for (int i = 0; i < dsRecord.Tables[0].Rows.Count; i++)
+                        {
+                            string strOldV = dsRecord.Tables[0].Rows[i]["Data"].ToString();
+                            double strV = Convert.ToDouble(strOldV);
+                            // The band limits depend on strUType, which must be exactly "Male" or
+                            // "FeMale". A reading outside the normal range counts as Moderate
+                            // whether it is low or high. The normal range is 13.5 to 16.5 for
+                            // "Male" and 12.1 to 15.1 for "FeMale".
+                            if (strUType == "Male")
+                            {
+                                if (strV < 13.5)
+                                {
+                                    sum++;
+                                }
+                                else if (strV >= 13.5 && strV <= 16.5)
+                                {
+                                    sum1++;
+                                }
+                                else if (strV > 16.5)
+                                {
+                                    sum++;
+                                }
+                            }
+                            if (strUType == "FeMale")
+                            {
+                                if (strV < 12.1)
+                                {
+                                    sum++;
+                                }
+                                else if (strV >= 12.1 && strV <= 15.1)
+                                {
+                                    sum1++;
+                                }
+                                else if (strV > 15.1)
+                                {
+                                    sum++;
+                                }
+                            }
+                        }
+                        double ans3 = (sum * 100) / total2;
+                        ans3 = Math.Round(ans3);
+
+                        double ans2 = (sum1 * 100) / total2;
+                        ans2 = Math.Round(ans2);
+
+                        double ans1 = (sum2 * 100) / total2;
+                        ans1 = Math.Round(ans1);
+
+                        double ans = (sum3 * 100) / total2;
+                        ans = Math.Round(ans);
+                        chPie.Series.Add("HbA1c");
+                        chPie.Series[0].ChartType = SeriesChartType.Pie;
+
+                        int j = 0;
+                        if (ans3 > 0)
+                        {
+                            chPie.Series[0].Points.AddXY("Moderate", ans3);
+                            chPie.Series[0].Points[j].Color = Color.FromArgb(238, 221, 130);
+                            j++;
+                        }
+                        if (ans2 > 0)
+                        {
+                            chPie.Series[0].Points.AddXY("Normal", ans2);
+                            chPie.Series[0].Points[j].Color = Color.FromArgb(154, 205, 50);
+                            j++;
+                        }
+                        if (ans1 > 0)
+                        {
+                            chPie.Series[0].Points.AddXY("Border High", ans1);
+                            chPie.Series[0].Points[j].Color = Color.FromArgb(255, 165, 0);
+                            j++;
+                        }
+                        if (ans > 0)
+                        {
+                            chPie.Series[0].Points.AddXY("High", ans);
+                            chPie.Series[0].Points[j].Color = Color.FromArgb(255, 127, 80);
+                            j++;
+                        }
+                    }
+                }
+
+                if (cmbMType.Text == "Uric Acid")
+                {
+                    float sum = 0;
+                    float sum1 = 0;
+                    float sum2 = 0;
+                    float sum3 = 0;
+                    float total = 0;
+                    if (dsRecord.Tables[0].Rows.Count > 0)
+                    {
+                        total = dsRecord.Tables[0].Rows.Count;
+                        for (int i = 0; i < dsRecord.Tables[0].Rows.Count; i++)
+                        {
+                            string strOldV = dsRecord.Tables[0].Rows[i]["Data"].ToString();
+                            double strV = Convert.ToDouble(strOldV);
+                            // As with hemoglobin, both low and high readings count as Moderate.
+                            // The normal range is 3 to 7.2 for "Male" and 2 to 6 for "FeMale".
+                            if (strUType == "Male")
+                            {
+                                if (strV < 3)
+                                {
+                                    sum++;
+                                }
+                                else if (strV >= 3 && strV <= 7.2)
+                                {
+                                    sum1++;
+                                }
+                                else if (strV > 7.2)
+                                {
+                                    sum++;
+                                }
+                            }
+                            if (strUType == "FeMale")
+                            {
+                                if (strV < 2)
+                                {
+                                    sum++;
+                                }
+                                else if (strV >= 2 && strV <= 6)
+                                {
+                                    sum1++;
+                                }
+                                else if (strV > 6)
+                                {
+                                    sum++;
+                                }
+                            }
+                        }
+                        double ans3 = (sum * 100) / total;
+                        ans3 = Math.Round(ans3);
+
+                        double ans2 = (sum1 * 100) / total;
+                        ans2 = Math.Round(ans2);
+
+                        double ans1 = (sum2 * 100) / total;
+                        ans1 = Math.Round(ans1);
+
+                        double ans = (sum3 * 100) / total;
+                        ans = Math.Round(ans);
+                        chPie.Series.Add("HbA1c");
+                        chPie.Series[0].ChartType = SeriesChartType.Pie;
+
+                        int j = 0;
+                        if (ans3 > 0)
+                        {
+                            chPie.Series[0].Points.AddXY("Moderate", ans3);
+                            chPie.Series[0].Points[j].Color = Color.FromArgb(238, 221, 130);
+                            j++;
+                        }
+                        if (ans2 > 0)
+                        {
+                            chPie.Series[0].Points.AddXY("Normal", ans2);
+                            chPie.Series[0].Points[j].Color = Color.FromArgb(154, 205, 50);
+                            j++;
+                        }
+                        if (ans1 > 0)
+                        {
+                            chPie.Series[0].Points.AddXY("Border High", ans1);
+                            chPie.Series[0].Points[j].Color = Color.FromArgb(255, 165, 0);
+                            j++;
+                        }
+                        if (ans > 0)
+                        {
+                            chPie.Series[0].Points.AddXY("High", ans);
+                            chPie.Series[0].Points[j].Color = Color.FromArgb(255, 127, 80);
+                            j++;
+                        }
+                    }
+                }
+
+                if (cmbMType.Text == "Glucose")
+                {
+                    float sum = 0;
+                    float sum1 = 0;
+                    float sum2 = 0;
+                    float sum3 = 0;
+                    float total = 0;
+                    if (dsRecord.Tables[0].Rows.Count > 0)
+                    {
+                        total = dsRecord.Tables[0].Rows.Count;
+                        for (int i = 0; i < dsRecord.Tables[0].Rows.Count; i++)
+                        {
+                            string strOldV = dsRecord.Tables[0].Rows[i]["Data"].ToString();
+                            double strV = Convert.ToDouble(strOldV);
+                            // Low readings are banded before the meal context is checked: below 50
+                            // is High, and 50 to 69 is Moderate. The blocks below only take
+                            // readings of 70 and above, so no reading is counted twice.
+                            if (strV < 50)
+                            {
+                                sum3++;
+                            }
+                            else if (strV < 70)
+                            {
+                                sum++;
+                            }
+                            // Before a meal, 70 to 99 is Normal and anything above 99 is High.
+                            if (cmbVType.Text == "Before Meal")
+                            {
+                                if (strV >= 70 && strV <= 99)
+                                {
+                                    sum1++;
+                                }
+                                else if (strV > 99)
+                                {
+                                    sum3++;
+                                }
+                            }
+                            // After any meal, or with "All", the wider range of 70 to 140 counts
+                            // as Normal, and anything above 140 is High.
+                            if (cmbVType.Text == "After Breakfast" || cmbVType.Text == "After Lunch" || cmbVType.Text == "After Dinner" || cmbVType.Text == "All")
+                            {
+                                if (strV >= 70 && strV <= 140)
+                                {
+                                    sum1++;
+                                }
+                                else if (strV > 140)
+                                {
+                                    sum3++;
+                                }
+                            }
+                        }
+                        double ans3 = (sum * 100) / total;
+                        ans3 = Math.Round(ans3);
+
+                        double ans2 = (sum1 * 100) / total;
+                        ans2 = Math.Round(ans2);
+
+                        double ans1 = (sum2 * 100) / total;
+                        ans1 = Math.Round(ans1);
+
+                        double ans = (sum3 * 100) / total;
+                        ans = Math.Round(ans);
+                        chPie.Series.Add("HbA1c");
+                        chPie.Series[0].ChartType = SeriesChartType.Pie;
+                        int j = 0;
+                        if (ans3 > 0)
+                        {
+                            chPie.Series[0].Points.AddXY("Moderate", ans3);
+                            chPie.Series[0].Points[j].Color = Color.FromArgb(238, 221, 130);
+                            j++;
+                        }
+                        if (ans2 > 0)
+                        {
+                            chPie.Series[0].Points.AddXY("Normal", ans2);
+                            chPie.Series[0].Points[j].Color = Color.FromArgb(154, 205, 50);
+                            j++;
+                        }
+                        if (ans1 > 0)
+                        {
+                            chPie.Series[0].Points.AddXY("Border High", ans1);
+                            chPie.Series[0].Points[j].Color = Color.FromArgb(255, 165, 0);
+                            j++;
+                        }
+                        if (ans > 0)
+                        {
+                            chPie.Series[0].Points.AddXY("High", ans);
+                            chPie.Series[0].Points[j].Color = Color.FromArgb(255, 127, 80);
+                            j++;
+                        }
+                    }
+                }
+
+                if (cmbMType.Text == "Cholesterol")
+                {
+                    float sum = 0;
+                    float sum1 = 0;
+                    float sum2 = 0;
+                    float sum3 = 0;
+                    float total = 0;
+                    if (dsRecord.Tables[0].Rows.Count > 0)
+                    {
+                        total = dsRecord.Tables[0].Rows.Count;
+                        // The sub-type chooses which table of limits applies. All sub-types share
+                        // the same counters: sum is Moderate, sum1 is Normal, sum2 is Border High
+                        // and sum3 is High. "All" is banded with the Total limits.
+                        if (cmbVType.Text == "Total" || cmbVType.Text == "All")
+                        {
+                            for (int i = 0; i < dsRecord.Tables[0].Rows.Count; i++)
+                            {
+                                string strOldV = dsRecord.Tables[0].Rows[i]["Data"].ToString();
+                                double strV = Convert.ToDouble(strOldV);
+                                if (strV < 160)
+                                {
+                                    sum++;
+                                }
+                                else if (strV >= 160 && strV <= 199)
+                                {
+                                    sum1++;
+                                }
+                                else if (strV >= 200 && strV <= 239)
+                                {
+                                    sum2++;
+                                }
+                                else if (strV >= 240)
+                                {
+                                    sum3++;
+                                }
+                            }
+                        }
+                        // For HDL the scale runs the other way: low readings count as High and
+                        // readings of 60 or more count as Normal.
+                        if (cmbVType.Text == "HDL")
+                        {
+                            for (int i = 0; i < dsRecord.Tables[0].Rows.Count; i++)
+                            {
+                                string strOldV = dsRecord.Tables[0].Rows[i]["Data"].ToString();
+                                double strV = Convert.ToDouble(strOldV);
+                                if (strUType == "Male")
+                                {
+                                    if (strV < 40)
+                                    {
+                                        sum3++;
+                                    }
+                                    else if (strV >= 40 && strV <= 59)
+                                    {
+                                        sum++;
+                                    }
+                                    else if (strV >= 60)
+                                    {
+                                        sum1++;
+                                    }
+                                }
+                                if (strUType == "FeMale")
+                                {
+                                    if (strV < 50)
+                                    {
+                                        sum3++;
+                                    }
+                                    else if (strV >= 40 && strV <= 59)
+                                    {
+                                        sum++;
+                                    }
+                                    else if (strV >= 60)
+                                    {
+                                        sum1++;
+                                    }
+                                }
+                            }
+                        }
+                        if (cmbVType.Text == "LDL")
+                        {
+                            for (int i = 0; i < dsRecord.Tables[0].Rows.Count; i++)
+                            {
+                                string strOldV = dsRecord.Tables[0].Rows[i]["Data"].ToString();
+                                double strV = Convert.ToDouble(strOldV);
+                                // For LDL, everything from 160 up, including 200 and above, goes
+                                // into High.
+                                if (strV < 100)
+                                {
+                                    sum1++;
+                                }
+                                else if (strV >= 100 && strV <= 129)
+                                {
+                                    sum++;
+                                }
+                                else if (strV >= 130 && strV <= 159)
+                                {
+                                    sum2++;
+                                }
+                                else if (strV >= 160 && strV <= 199)
+                                {
+                                    sum3++;
+                                }
+                                else if (strV >= 200)
+                                {
+                                    sum3++;
+                                }
+                            }
+                        }
+                        if (cmbVType.Text == "Triglyceride")
+                        {
+                            for (int i = 0; i < dsRecord.Tables[0].Rows.Count; i++)
+                            {
+                                string strOldV = dsRecord.Tables[0].Rows[i]["Data"].ToString();
+                                double strV = Convert.ToDouble(strOldV);
+                                if (strV < 150)
+                                {
+                                    sum1++;
+                                }
+                                else if (strV >= 151 && strV <= 199)
+                                {
+                                    sum++;
+                                }
+                                else if (strV >= 200 && strV <= 499)
+                                {
+                                    sum2++;
+                                }
+                                else if (strV >= 500)
+                                {
+                                    sum3++;
+                                }
+                            }
+                        }
+
+                        double ans3 = (sum * 100) / total;
+                        ans3 = Math.Round(ans3);
+
+                        double ans2 = (sum1 * 100) / total;
+                        ans2 = Math.Round(ans2);
+
+                        double ans1 = (sum2 * 100) / total;
+                        ans1 = Math.Round(ans1);
+
+                        double ans = (sum3 * 100) / total;
+                        ans = Math.Round(ans);
+
+                        chPie.Series.Add("BP");
+                        chPie.Series[0].ChartType = SeriesChartType.Pie;
+
+                        int j = 0;
+                        if (ans3 > 0)
+                        {
+                            chPie.Series[0].Points.AddXY("Moderate", ans3);
+                            chPie.Series[0].Points[j].Color = Color.FromArgb(238, 221, 130);
+                            j++;
+                        }
+                        if (ans2 > 0)
+                        {
+                            chPie.Series[0].Points.AddXY("Normal", ans2);
+                            chPie.Series[0].Points[j].Color = Color.FromArgb(154, 205, 50);
+                            j++;
+                        }
+                        if (ans1 > 0)
+                        {
+                            chPie.Series[0].Points.AddXY("Border High", ans1);
+                            chPie.Series[0].Points[j].Color = Color.FromArgb(255, 165, 0);
+                            j++;
+                        }
+                        if (ans > 0)
+                        {
+                            chPie.Series[0].Points.AddXY("High", ans);
+                            chPie.Series[0].Points[j].Color = Color.FromArgb(255, 127, 80);
+                            j++;
+                        }
+                    }
+                }
+                // These settings apply to whichever series a branch built, so every reading kind
+                // looks the same.
+                chPie.ChartAreas[0].Area3DStyle.Enable3D = true;
+                // Series[0] exists only if one of the branches above added a series. With no rows,
+                // or a reading kind that has no branch, this line throws and the catch ends the
+                // method. The chart is then left empty with a blank title.
+                chPie.Series[0]["PieLabelStyle"] = "Outside";
+                chPie.Series[0]["PieLabelOffset"] = "30:30";
+                chPie.Series[0]["PieLineColor"] = "Black";
+                chPie.Series[0]["PieLabelStyle"] = "Outside";
+                chPie.Legends[0].Enabled = true;
+                chPie.Legends[0].Docking = Docking.Right;
+                chPie.Legends[0].Alignment = StringAlignment.Near;
+                // #PERCENT is computed by the chart from the slice values, not taken from the
+                // database. If the rounded shares add up to 99, each slice shows its share of 99:
+                // three slices of 33 each show 33.33%.
+                chPie.Series[0].LegendText = "#VALX (#PERCENT)";
+                chPie.Series[0].AxisLabel = "Pa";
+                // Sorting runs after the colours are set, so each slice keeps its band colour
+                // while the largest slices move to the front.
+                chPie.DataManipulator.Sort(PointSortOrder.Descending, chPie.Series[0]);
+                // The title is set last, so it appears only after a complete run. It uses the date
+                // pickers' own display text, not the month/day/year strings built for the query.
+                chPie.Titles[0].Text = cmbUser.Text + ",  " + cmbMType.Text + ",  " + txtDFrom.Text + " - " + txtDTo.Text;
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        #endregion "funPieShow"
+    }
+}
