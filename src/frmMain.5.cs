@@ -4,23 +4,37 @@ using System.Data;
 using System.Windows.Forms;
 using System.Data.OleDb;
 using System.IO.Ports;
-using iTextSharp.text;
-using iTextSharp.text.pdf;
 using System.Diagnostics;
-using InTheHand.Net.Bluetooth;
 using System.Windows.Forms.DataVisualization.Charting;
 
 namespace DalnoLio
 {
     public partial class frmMain : Form
     {
-        private System.Windows.Forms.ToolTip ToolTip1;
-
         private void btnSubmit_Click(object sender, EventArgs e)
         {
             // The select-all box is unchecked before the records are redisplayed.
             chkList.Checked = false;
             funDisplayRecord();
+        }
+
+        /// <summary>
+        /// Runs the view that strType names.
+        /// </summary>
+        private void funDisplayRecord()
+        {
+            if (strType == "List")
+            {
+                funListShow();
+            }
+            if (strType == "Line")
+            {
+                funLineShow();
+            }
+            if (strType == "Pie")
+            {
+                funPieShow();
+            }
         }
 
         private void btnExit_Click(object sender, EventArgs e)
@@ -51,12 +65,6 @@ namespace DalnoLio
         {
 
         }
-
-        /// <summary>
-        /// Set to "List", "Line" or "Pie" by the view buttons. It defaults to "List" at load.
-        /// </summary>
-        string strType;
-        string strUType;
 
         /// <summary>
         /// Hides every view panel and the Delete and Edit buttons. Callers then show only their
@@ -177,7 +185,7 @@ namespace DalnoLio
 
                 txtDFrom.CustomFormat = "dd/MM/yyyy";
                 txtDFrom.Format = DateTimePickerFormat.Custom;
-                // MaxDate stops future dates being picked. It is set before the Text assignments
+                // MaxDate stops future dates being picked. It is set before the Value assignments
                 // below, which must stay at or below it or the picker throws.
                 txtDFrom.MaxDate = System.DateTime.Now;
 
@@ -230,8 +238,8 @@ namespace DalnoLio
                 // MaxDate of Now set above.
                 DateTime newDate = new DateTime(Convert.ToInt32(cYear), Convert.ToInt32(cMonth), Convert.ToInt32(cDay));
 
-                txtDTo.Text = newDate.ToString();
-                dtpUDOB.Text = newDate.ToString();
+                txtDTo.Value = newDate;
+                dtpUDOB.Value = newDate;
                 int iOneYear = 18;
                 // The default range starts 18 months back, whatever the variable name says.
                 // AddMonths clamps the day, so from the 31st of August it lands on the 28th or
@@ -241,7 +249,7 @@ namespace DalnoLio
 
                 DateTime newDate2 = new DateTime(Convert.ToInt32(cYear1), Convert.ToInt32(newDate1.Month.ToString()), Convert.ToInt32(newDate1.Day.ToString()));
 
-                txtDFrom.Text = newDate2.ToString();
+                txtDFrom.Value = newDate2;
 
                 cmbUType.Text = "mg/dL";
                 strUType = "";
@@ -478,7 +486,7 @@ namespace DalnoLio
             cmbUType.Text = "mg/dL";
             // This limit text matches the Glucose default chosen just above.
             lblLimit.Text = "Glucose limit : \n1-999 mg/dl. \n0.06-55.19 mmol.";
-            txtTime.Text = DateTime.Now.Hour.ToString() + ":" + DateTime.Now.Minute.ToString();
+            txtTime.Value = DateTime.Now;
             txtDate.CustomFormat = "dd/MM/yyyy";
             txtDate.Format = DateTimePickerFormat.Custom;
             // The date picker is capped at now before today's date is assigned to it.
@@ -506,7 +514,7 @@ namespace DalnoLio
             }
 
             DateTime newDate = new DateTime(Convert.ToInt32(cYear), Convert.ToInt32(cMonth), Convert.ToInt32(cDay));
-            txtDate.Text = newDate.ToString();
+            txtDate.Value = newDate;
             tmTimer.Interval = 50;
             tmTimer.Enabled = true;
         }

@@ -97,8 +97,7 @@ namespace DalnoLio
                 // year, month, day.
                 string[] arrDate = row.Cells[1].Value.ToString().Split('/');
                 DateTime dtDate = new DateTime(Convert.ToInt32(arrDate[2]), Convert.ToInt32(arrDate[1]), Convert.ToInt32(arrDate[0]));
-                // ToString uses the current culture and includes a midnight time.
-                this.txtDate.Text = dtDate.ToString();
+                this.txtDate.Value = dtDate;
                 this.txtTime.Text = row.Cells[2].Value.ToString();
                 // When cmbMType reads Cholesterol or Glucose, column 4 holds the mode and column 5
                 // the value. Otherwise columns 4 and 5 hold the first and second values.
@@ -786,6 +785,17 @@ namespace DalnoLio
             this.btnUDelete.Visible = true;
             this.tmTimer.Interval = 50;
             this.tmTimer.Enabled = true;
+        }
+
+        /// <summary>
+        /// Fills the All Users grid with the rows of userMaster.
+        /// </summary>
+        private void funUGridShow()
+        {
+            DataSet dsUsers = new DataSet();
+            OleDbDataAdapter daUsers = new OleDbDataAdapter("select * from userMaster", this.connAccess);
+            daUsers.Fill(dsUsers);
+            this.dgvAllUsers.DataSource = dsUsers.Tables[0];
         }
 
         private void btnSync_Click(object sender, EventArgs e)

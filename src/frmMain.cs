@@ -1,13 +1,8 @@
 using System.Collections;
+using System.Data.OleDb;
 using System.Windows.Forms;
 using System.IO.Ports;
-using iTextSharp.text;
-using iTextSharp.text.pdf;
 using System.Threading;
-using InTheHand.Net;
-using InTheHand.Net.Sockets;
-using InTheHand.Net.Bluetooth;
-using BLE;
 
 
 namespace DalnoLio
@@ -15,6 +10,9 @@ namespace DalnoLio
     public partial class frmMain : Form
     {
         #region Variables
+        /// <summary>
+        /// Set to "List", "Line" or "Pie" by the view buttons. It defaults to "List" at load.
+        /// </summary>
         string strType = "";
         string strUType = "";
         ToolTip ToolTip1 = new ToolTip();
@@ -38,6 +36,18 @@ namespace DalnoLio
         int intFlagNext = 1;
         string strComName = "";
         string strDeviceType = "";
+
+        OleDbConnection connAccess;
+        int intDFlag = 0;
+        int intUserFlag = 0;
+        int intSImport = 0;
+        int intSyncSFlag = 0;
+        int rowNum = 0;
+        /// <summary>
+        /// The view buttons suspend it. Nothing starts it, so it stays null and the try around
+        /// each Suspend covers that.
+        /// </summary>
+        Thread t;
         #endregion
 
         public frmMain()

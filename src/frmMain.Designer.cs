@@ -1,0 +1,747 @@
+namespace DalnoLio
+{
+    partial class frmMain
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows Form Designer generated code
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.btnList = new System.Windows.Forms.Button();
+            this.btnLine = new System.Windows.Forms.Button();
+            this.btnPie = new System.Windows.Forms.Button();
+            this.btnManual = new System.Windows.Forms.Button();
+            this.btnImport = new System.Windows.Forms.Button();
+            this.btnExport = new System.Windows.Forms.Button();
+            this.btnAllUser = new System.Windows.Forms.Button();
+            this.btnCrUser = new System.Windows.Forms.Button();
+            this.btnSync = new System.Windows.Forms.Button();
+            this.btnUnit = new System.Windows.Forms.Button();
+            this.btnTrouble = new System.Windows.Forms.Button();
+            this.btnPrint = new System.Windows.Forms.Button();
+            this.btnMinimize = new System.Windows.Forms.Button();
+            this.btnMaximize = new System.Windows.Forms.Button();
+            this.btnExit = new System.Windows.Forms.Button();
+            this.label7 = new System.Windows.Forms.Label();
+            this.pbSType = new System.Windows.Forms.PictureBox();
+            this.pnlLChart = new System.Windows.Forms.Panel();
+            this.lblMType = new System.Windows.Forms.Label();
+            this.cmbMType = new System.Windows.Forms.ComboBox();
+            this.lblVType = new System.Windows.Forms.Label();
+            this.cmbVType = new System.Windows.Forms.ComboBox();
+            this.lblUser = new System.Windows.Forms.Label();
+            this.cmbUser = new System.Windows.Forms.ComboBox();
+            this.lblDFrom = new System.Windows.Forms.Label();
+            this.txtDFrom = new System.Windows.Forms.DateTimePicker();
+            this.lblDTo = new System.Windows.Forms.Label();
+            this.txtDTo = new System.Windows.Forms.DateTimePicker();
+            this.btnSubmit = new System.Windows.Forms.Button();
+            this.pnlList = new System.Windows.Forms.Panel();
+            this.chkList = new System.Windows.Forms.CheckBox();
+            this.btnDelete = new System.Windows.Forms.Button();
+            this.btnEdit = new System.Windows.Forms.Button();
+            this.lblRecord = new System.Windows.Forms.Label();
+            this.dgMeterData = new System.Windows.Forms.DataGridView();
+            this.chMeter = new System.Windows.Forms.DataVisualization.Charting.Chart();
+            this.chPie = new System.Windows.Forms.DataVisualization.Charting.Chart();
+            this.pnlManual = new System.Windows.Forms.Panel();
+            this.lblMMType = new System.Windows.Forms.Label();
+            this.cmbMMType = new System.Windows.Forms.ComboBox();
+            this.lblMValue = new System.Windows.Forms.Label();
+            this.cmbMValue = new System.Windows.Forms.ComboBox();
+            this.lblDate = new System.Windows.Forms.Label();
+            this.txtDate = new System.Windows.Forms.DateTimePicker();
+            this.lblTime = new System.Windows.Forms.Label();
+            this.txtTime = new System.Windows.Forms.DateTimePicker();
+            this.lblUType = new System.Windows.Forms.Label();
+            this.cmbUType = new System.Windows.Forms.ComboBox();
+            this.lblValue = new System.Windows.Forms.Label();
+            this.txtValue = new System.Windows.Forms.TextBox();
+            this.txtValue1 = new System.Windows.Forms.TextBox();
+            this.lblLimit = new System.Windows.Forms.Label();
+            this.btnAdd = new System.Windows.Forms.Button();
+            this.btnUpdate = new System.Windows.Forms.Button();
+            this.pnlCrUser = new System.Windows.Forms.Panel();
+            this.lblUSex = new System.Windows.Forms.Label();
+            this.cmbUSex = new System.Windows.Forms.ComboBox();
+            this.lblUDOB = new System.Windows.Forms.Label();
+            this.dtpUDOB = new System.Windows.Forms.DateTimePicker();
+            this.lblUWeight = new System.Windows.Forms.Label();
+            this.cmbUWeight = new System.Windows.Forms.ComboBox();
+            this.lblUHeight = new System.Windows.Forms.Label();
+            this.cmbUHeight = new System.Windows.Forms.ComboBox();
+            this.pnlSyncStart = new System.Windows.Forms.Panel();
+            this.lblSType = new System.Windows.Forms.Label();
+            this.cmbSType = new System.Windows.Forms.ComboBox();
+            this.label27 = new System.Windows.Forms.Label();
+            this.cmbComport = new System.Windows.Forms.ComboBox();
+            this.label33 = new System.Windows.Forms.Label();
+            this.cmbSCategory = new System.Windows.Forms.ComboBox();
+            this.btnDataSync = new System.Windows.Forms.Button();
+            this.label45 = new System.Windows.Forms.Label();
+            this.label49 = new System.Windows.Forms.Label();
+            this.label44 = new System.Windows.Forms.Label();
+            this.label47 = new System.Windows.Forms.Label();
+            this.lblRSync = new System.Windows.Forms.Label();
+            this.pnlSync = new System.Windows.Forms.Panel();
+            this.pnlImport = new System.Windows.Forms.Panel();
+            this.chkImport = new System.Windows.Forms.CheckBox();
+            this.lblDataMessage = new System.Windows.Forms.Label();
+            this.dgvImportData = new System.Windows.Forms.DataGridView();
+            this.pnlHelpNew = new System.Windows.Forms.Panel();
+            this.wbHelp = new System.Windows.Forms.WebBrowser();
+            this.pnlAllUsers = new System.Windows.Forms.Panel();
+            this.dgvAllUsers = new System.Windows.Forms.DataGridView();
+            this.btnUEdit = new System.Windows.Forms.Button();
+            this.btnUDelete = new System.Windows.Forms.Button();
+            this.pnlInstruction = new System.Windows.Forms.Panel();
+            this.pnlInstrDisplay = new System.Windows.Forms.Panel();
+            this.lblIMsg = new System.Windows.Forms.Label();
+            this.lLIMsg = new System.Windows.Forms.LinkLabel();
+            this.pnlUnit = new System.Windows.Forms.Panel();
+            this.pnlTrouble = new System.Windows.Forms.Panel();
+            this.pnlNew = new System.Windows.Forms.Panel();
+            this.tmTimer = new System.Windows.Forms.Timer(this.components);
+            this.oFD = new System.Windows.Forms.OpenFileDialog();
+            this.printDocument1 = new System.Drawing.Printing.PrintDocument();
+            this.SuspendLayout();
+            //
+            // menu buttons
+            //
+            this.btnList.Location = new System.Drawing.Point(5, 5);
+            this.btnList.Name = "btnList";
+            this.btnList.Size = new System.Drawing.Size(90, 35);
+            this.btnList.Text = "List";
+            this.btnList.Click += new System.EventHandler(this.btnList_Click);
+            this.btnLine.Location = new System.Drawing.Point(100, 5);
+            this.btnLine.Name = "btnLine";
+            this.btnLine.Size = new System.Drawing.Size(90, 35);
+            this.btnLine.Text = "Graph";
+            this.btnLine.Click += new System.EventHandler(this.btnLine_Click);
+            this.btnPie.Location = new System.Drawing.Point(195, 5);
+            this.btnPie.Name = "btnPie";
+            this.btnPie.Size = new System.Drawing.Size(90, 35);
+            this.btnPie.Text = "Pie Chart";
+            this.btnPie.Click += new System.EventHandler(this.btnPie_Click);
+            this.btnManual.Location = new System.Drawing.Point(290, 5);
+            this.btnManual.Name = "btnManual";
+            this.btnManual.Size = new System.Drawing.Size(90, 35);
+            this.btnManual.Text = "Add Result";
+            this.btnManual.Click += new System.EventHandler(this.btnManual_Click);
+            this.btnImport.Location = new System.Drawing.Point(385, 5);
+            this.btnImport.Name = "btnImport";
+            this.btnImport.Size = new System.Drawing.Size(90, 35);
+            this.btnImport.Text = "Import Data";
+            this.btnImport.Click += new System.EventHandler(this.btnImport_Click);
+            this.btnExport.Location = new System.Drawing.Point(480, 5);
+            this.btnExport.Name = "btnExport";
+            this.btnExport.Size = new System.Drawing.Size(90, 35);
+            this.btnExport.Text = "Export Data";
+            this.btnAllUser.Location = new System.Drawing.Point(575, 5);
+            this.btnAllUser.Name = "btnAllUser";
+            this.btnAllUser.Size = new System.Drawing.Size(90, 35);
+            this.btnAllUser.Text = "All Users";
+            this.btnAllUser.Click += new System.EventHandler(this.btnAllUser_Click);
+            this.btnCrUser.Location = new System.Drawing.Point(670, 5);
+            this.btnCrUser.Name = "btnCrUser";
+            this.btnCrUser.Size = new System.Drawing.Size(90, 35);
+            this.btnCrUser.Text = "Add User";
+            this.btnSync.Location = new System.Drawing.Point(765, 5);
+            this.btnSync.Name = "btnSync";
+            this.btnSync.Size = new System.Drawing.Size(90, 35);
+            this.btnSync.Text = "Sync";
+            this.btnSync.Click += new System.EventHandler(this.btnSync_Click);
+            this.btnUnit.Location = new System.Drawing.Point(860, 5);
+            this.btnUnit.Name = "btnUnit";
+            this.btnUnit.Size = new System.Drawing.Size(90, 35);
+            this.btnUnit.Text = "Unit";
+            this.btnTrouble.Location = new System.Drawing.Point(955, 5);
+            this.btnTrouble.Name = "btnTrouble";
+            this.btnTrouble.Size = new System.Drawing.Size(110, 35);
+            this.btnTrouble.Text = "Troubleshooting";
+            this.btnPrint.Location = new System.Drawing.Point(1070, 5);
+            this.btnPrint.Name = "btnPrint";
+            this.btnPrint.Size = new System.Drawing.Size(60, 35);
+            this.btnPrint.Text = "Help";
+            this.btnPrint.Click += new System.EventHandler(this.btnPrint_Click);
+            this.btnMinimize.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
+            this.btnMinimize.Location = new System.Drawing.Point(1140, 5);
+            this.btnMinimize.Name = "btnMinimize";
+            this.btnMinimize.Size = new System.Drawing.Size(30, 25);
+            this.btnMinimize.Text = "_";
+            this.btnMinimize.Click += new System.EventHandler(this.btnMinimize_Click);
+            this.btnMaximize.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
+            this.btnMaximize.Location = new System.Drawing.Point(1170, 5);
+            this.btnMaximize.Name = "btnMaximize";
+            this.btnMaximize.Size = new System.Drawing.Size(30, 25);
+            this.btnMaximize.Text = "[ ]";
+            this.btnMaximize.Click += new System.EventHandler(this.btnMaximize_Click);
+            this.btnExit.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
+            this.btnExit.Location = new System.Drawing.Point(1200, 5);
+            this.btnExit.Name = "btnExit";
+            this.btnExit.Size = new System.Drawing.Size(30, 25);
+            this.btnExit.Text = "X";
+            this.btnExit.Click += new System.EventHandler(this.btnExit_Click);
+            //
+            // label7
+            //
+            this.label7.AutoSize = true;
+            this.label7.Location = new System.Drawing.Point(5, 48);
+            this.label7.Name = "label7";
+            this.label7.Text = "View >> List";
+            //
+            // pbSType
+            //
+            this.pbSType.Location = new System.Drawing.Point(1000, 45);
+            this.pbSType.Name = "pbSType";
+            this.pbSType.Size = new System.Drawing.Size(60, 20);
+            this.pbSType.Visible = false;
+            //
+            // pnlLChart
+            //
+            this.pnlLChart.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            this.pnlLChart.Controls.Add(this.lblMType);
+            this.pnlLChart.Controls.Add(this.cmbMType);
+            this.pnlLChart.Controls.Add(this.lblVType);
+            this.pnlLChart.Controls.Add(this.cmbVType);
+            this.pnlLChart.Controls.Add(this.lblUser);
+            this.pnlLChart.Controls.Add(this.cmbUser);
+            this.pnlLChart.Controls.Add(this.lblDFrom);
+            this.pnlLChart.Controls.Add(this.txtDFrom);
+            this.pnlLChart.Controls.Add(this.lblDTo);
+            this.pnlLChart.Controls.Add(this.txtDTo);
+            this.pnlLChart.Controls.Add(this.btnSubmit);
+            this.pnlLChart.Location = new System.Drawing.Point(5, 70);
+            this.pnlLChart.Name = "pnlLChart";
+            this.pnlLChart.Size = new System.Drawing.Size(1225, 50);
+            this.lblMType.Location = new System.Drawing.Point(0, 0);
+            this.lblMType.Size = new System.Drawing.Size(120, 18);
+            this.lblMType.Text = "Category";
+            this.cmbMType.Items.AddRange(new object[] { "Glucose", "BP", "Cholesterol", "Uric Acid", "Hemoglobin", "HbA1c" });
+            this.cmbMType.Location = new System.Drawing.Point(0, 20);
+            this.cmbMType.Name = "cmbMType";
+            this.cmbMType.Size = new System.Drawing.Size(120, 21);
+            this.lblVType.Location = new System.Drawing.Point(130, 0);
+            this.lblVType.Size = new System.Drawing.Size(130, 18);
+            this.lblVType.Text = "Mode";
+            this.cmbVType.Items.AddRange(new object[] { "All", "Before Meal", "After Breakfast", "After Lunch", "After Dinner", "Total", "HDL", "LDL", "Triglyceride" });
+            this.cmbVType.Location = new System.Drawing.Point(130, 20);
+            this.cmbVType.Name = "cmbVType";
+            this.cmbVType.Size = new System.Drawing.Size(130, 21);
+            this.lblUser.Location = new System.Drawing.Point(270, 0);
+            this.lblUser.Size = new System.Drawing.Size(150, 18);
+            this.lblUser.Text = "User";
+            this.cmbUser.Location = new System.Drawing.Point(270, 20);
+            this.cmbUser.Name = "cmbUser";
+            this.cmbUser.Size = new System.Drawing.Size(150, 21);
+            this.lblDFrom.Location = new System.Drawing.Point(430, 0);
+            this.lblDFrom.Size = new System.Drawing.Size(110, 18);
+            this.lblDFrom.Text = "From";
+            this.txtDFrom.Location = new System.Drawing.Point(430, 20);
+            this.txtDFrom.Name = "txtDFrom";
+            this.txtDFrom.Size = new System.Drawing.Size(110, 20);
+            this.txtDFrom.TextChanged += new System.EventHandler(this.txtDFrom_TextChanged);
+            this.lblDTo.Location = new System.Drawing.Point(550, 0);
+            this.lblDTo.Size = new System.Drawing.Size(110, 18);
+            this.lblDTo.Text = "To";
+            this.txtDTo.Location = new System.Drawing.Point(550, 20);
+            this.txtDTo.Name = "txtDTo";
+            this.txtDTo.Size = new System.Drawing.Size(110, 20);
+            this.btnSubmit.Location = new System.Drawing.Point(670, 17);
+            this.btnSubmit.Name = "btnSubmit";
+            this.btnSubmit.Size = new System.Drawing.Size(80, 26);
+            this.btnSubmit.Text = "Submit";
+            this.btnSubmit.Click += new System.EventHandler(this.btnSubmit_Click);
+            //
+            // pnlList
+            //
+            this.pnlList.Controls.Add(this.chkList);
+            this.pnlList.Controls.Add(this.btnDelete);
+            this.pnlList.Controls.Add(this.btnEdit);
+            this.pnlList.Controls.Add(this.lblRecord);
+            this.pnlList.Location = new System.Drawing.Point(5, 122);
+            this.pnlList.Name = "pnlList";
+            this.pnlList.Size = new System.Drawing.Size(600, 30);
+            this.chkList.Location = new System.Drawing.Point(0, 4);
+            this.chkList.Name = "chkList";
+            this.chkList.Size = new System.Drawing.Size(90, 22);
+            this.chkList.Text = "Select All";
+            this.btnDelete.Location = new System.Drawing.Point(100, 2);
+            this.btnDelete.Name = "btnDelete";
+            this.btnDelete.Size = new System.Drawing.Size(75, 26);
+            this.btnDelete.Text = "Delete";
+            this.btnDelete.Click += new System.EventHandler(this.btnDelete_Click);
+            this.btnEdit.Location = new System.Drawing.Point(180, 2);
+            this.btnEdit.Name = "btnEdit";
+            this.btnEdit.Size = new System.Drawing.Size(75, 26);
+            this.btnEdit.Text = "Edit";
+            this.btnEdit.Click += new System.EventHandler(this.btnEdit_Click);
+            this.lblRecord.Location = new System.Drawing.Point(350, 6);
+            this.lblRecord.Name = "lblRecord";
+            this.lblRecord.Size = new System.Drawing.Size(240, 18);
+            //
+            // dgMeterData, chMeter and chPie share the area under pnlLChart and pnlList.
+            //
+            this.dgMeterData.AllowUserToAddRows = false;
+            this.dgMeterData.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            this.dgMeterData.Location = new System.Drawing.Point(5, 155);
+            this.dgMeterData.Name = "dgMeterData";
+            this.dgMeterData.Size = new System.Drawing.Size(1225, 600);
+            this.dgMeterData.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgMeterData_CellContentClick);
+            this.chMeter.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            this.chMeter.BackColor = System.Drawing.Color.White;
+            this.chMeter.ChartAreas.Add(new System.Windows.Forms.DataVisualization.Charting.ChartArea());
+            this.chMeter.Titles.Add(new System.Windows.Forms.DataVisualization.Charting.Title());
+            this.chMeter.Location = new System.Drawing.Point(5, 125);
+            this.chMeter.Name = "chMeter";
+            this.chMeter.Size = new System.Drawing.Size(1225, 630);
+            this.chPie.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            this.chPie.BackColor = System.Drawing.Color.White;
+            this.chPie.ChartAreas.Add(new System.Windows.Forms.DataVisualization.Charting.ChartArea());
+            this.chPie.Titles.Add(new System.Windows.Forms.DataVisualization.Charting.Title());
+            this.chPie.Legends.Add(new System.Windows.Forms.DataVisualization.Charting.Legend());
+            this.chPie.Location = new System.Drawing.Point(5, 125);
+            this.chPie.Name = "chPie";
+            this.chPie.Size = new System.Drawing.Size(1225, 630);
+            //
+            // pnlManual
+            //
+            this.pnlManual.Controls.Add(this.lblMMType);
+            this.pnlManual.Controls.Add(this.cmbMMType);
+            this.pnlManual.Controls.Add(this.lblMValue);
+            this.pnlManual.Controls.Add(this.cmbMValue);
+            this.pnlManual.Controls.Add(this.lblDate);
+            this.pnlManual.Controls.Add(this.txtDate);
+            this.pnlManual.Controls.Add(this.lblTime);
+            this.pnlManual.Controls.Add(this.txtTime);
+            this.pnlManual.Controls.Add(this.lblUType);
+            this.pnlManual.Controls.Add(this.cmbUType);
+            this.pnlManual.Controls.Add(this.lblValue);
+            this.pnlManual.Controls.Add(this.txtValue);
+            this.pnlManual.Controls.Add(this.txtValue1);
+            this.pnlManual.Controls.Add(this.lblLimit);
+            this.pnlManual.Controls.Add(this.btnAdd);
+            this.pnlManual.Controls.Add(this.btnUpdate);
+            this.pnlManual.Location = new System.Drawing.Point(5, 70);
+            this.pnlManual.Name = "pnlManual";
+            this.pnlManual.Size = new System.Drawing.Size(600, 330);
+            this.lblMMType.Location = new System.Drawing.Point(10, 13);
+            this.lblMMType.Size = new System.Drawing.Size(100, 18);
+            this.lblMMType.Text = "Category";
+            this.cmbMMType.Items.AddRange(new object[] { "Glucose", "BP", "Cholesterol", "Uric Acid", "Hemoglobin", "HbA1c" });
+            this.cmbMMType.Location = new System.Drawing.Point(120, 10);
+            this.cmbMMType.Name = "cmbMMType";
+            this.cmbMMType.Size = new System.Drawing.Size(150, 21);
+            this.cmbMMType.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.cmbMMType_KeyPress);
+            this.lblMValue.Location = new System.Drawing.Point(10, 48);
+            this.lblMValue.Size = new System.Drawing.Size(100, 18);
+            this.lblMValue.Text = "Mode";
+            this.cmbMValue.Items.AddRange(new object[] { "Before Meal", "After Breakfast", "After Lunch", "After Dinner", "Total", "HDL", "LDL", "Triglyceride" });
+            this.cmbMValue.Location = new System.Drawing.Point(120, 45);
+            this.cmbMValue.Name = "cmbMValue";
+            this.cmbMValue.Size = new System.Drawing.Size(150, 21);
+            this.cmbMValue.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.cmbMValue_KeyPress);
+            this.lblDate.Location = new System.Drawing.Point(10, 83);
+            this.lblDate.Size = new System.Drawing.Size(100, 18);
+            this.lblDate.Text = "Date";
+            this.txtDate.Location = new System.Drawing.Point(120, 80);
+            this.txtDate.Name = "txtDate";
+            this.txtDate.Size = new System.Drawing.Size(150, 20);
+            this.lblTime.Location = new System.Drawing.Point(10, 118);
+            this.lblTime.Size = new System.Drawing.Size(100, 18);
+            this.lblTime.Text = "Time";
+            this.txtTime.CustomFormat = "HH:mm";
+            this.txtTime.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.txtTime.Location = new System.Drawing.Point(120, 115);
+            this.txtTime.Name = "txtTime";
+            this.txtTime.ShowUpDown = true;
+            this.txtTime.Size = new System.Drawing.Size(150, 20);
+            this.txtTime.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtTime_KeyPress);
+            this.txtTime.Validating += new System.ComponentModel.CancelEventHandler(this.txtTime_Validating);
+            this.lblUType.Location = new System.Drawing.Point(10, 153);
+            this.lblUType.Size = new System.Drawing.Size(100, 18);
+            this.lblUType.Text = "Unit";
+            this.cmbUType.Items.AddRange(new object[] { "mg/dL", "mmol/L" });
+            this.cmbUType.Location = new System.Drawing.Point(120, 150);
+            this.cmbUType.Name = "cmbUType";
+            this.cmbUType.Size = new System.Drawing.Size(150, 21);
+            this.cmbUType.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.cmbUType_KeyPress);
+            this.lblValue.Location = new System.Drawing.Point(10, 188);
+            this.lblValue.Size = new System.Drawing.Size(100, 18);
+            this.lblValue.Text = "Value";
+            this.txtValue.Location = new System.Drawing.Point(120, 185);
+            this.txtValue.Name = "txtValue";
+            this.txtValue.Size = new System.Drawing.Size(70, 20);
+            this.txtValue1.Location = new System.Drawing.Point(200, 185);
+            this.txtValue1.Name = "txtValue1";
+            this.txtValue1.Size = new System.Drawing.Size(70, 20);
+            this.lblLimit.Location = new System.Drawing.Point(290, 10);
+            this.lblLimit.Name = "lblLimit";
+            this.lblLimit.Size = new System.Drawing.Size(300, 60);
+            this.btnAdd.Location = new System.Drawing.Point(120, 225);
+            this.btnAdd.Name = "btnAdd";
+            this.btnAdd.Size = new System.Drawing.Size(100, 28);
+            this.btnAdd.Text = "Add Record";
+            this.btnUpdate.Location = new System.Drawing.Point(120, 225);
+            this.btnUpdate.Name = "btnUpdate";
+            this.btnUpdate.Size = new System.Drawing.Size(100, 28);
+            this.btnUpdate.Text = "Update";
+            this.btnUpdate.Click += new System.EventHandler(this.btnUpdate_Click);
+            //
+            // pnlCrUser
+            //
+            this.pnlCrUser.Controls.Add(this.lblUSex);
+            this.pnlCrUser.Controls.Add(this.cmbUSex);
+            this.pnlCrUser.Controls.Add(this.lblUDOB);
+            this.pnlCrUser.Controls.Add(this.dtpUDOB);
+            this.pnlCrUser.Controls.Add(this.lblUWeight);
+            this.pnlCrUser.Controls.Add(this.cmbUWeight);
+            this.pnlCrUser.Controls.Add(this.lblUHeight);
+            this.pnlCrUser.Controls.Add(this.cmbUHeight);
+            this.pnlCrUser.Location = new System.Drawing.Point(5, 70);
+            this.pnlCrUser.Name = "pnlCrUser";
+            this.pnlCrUser.Size = new System.Drawing.Size(600, 200);
+            this.lblUSex.Location = new System.Drawing.Point(10, 13);
+            this.lblUSex.Size = new System.Drawing.Size(100, 18);
+            this.lblUSex.Text = "Sex";
+            this.cmbUSex.Items.AddRange(new object[] { "Male", "FeMale" });
+            this.cmbUSex.Location = new System.Drawing.Point(120, 10);
+            this.cmbUSex.Name = "cmbUSex";
+            this.cmbUSex.Size = new System.Drawing.Size(150, 21);
+            this.lblUDOB.Location = new System.Drawing.Point(10, 48);
+            this.lblUDOB.Size = new System.Drawing.Size(100, 18);
+            this.lblUDOB.Text = "Date of Birth";
+            this.dtpUDOB.Location = new System.Drawing.Point(120, 45);
+            this.dtpUDOB.Name = "dtpUDOB";
+            this.dtpUDOB.Size = new System.Drawing.Size(150, 20);
+            this.lblUWeight.Location = new System.Drawing.Point(10, 83);
+            this.lblUWeight.Size = new System.Drawing.Size(100, 18);
+            this.lblUWeight.Text = "Weight unit";
+            this.cmbUWeight.Items.AddRange(new object[] { "kg" });
+            this.cmbUWeight.Location = new System.Drawing.Point(120, 80);
+            this.cmbUWeight.Name = "cmbUWeight";
+            this.cmbUWeight.Size = new System.Drawing.Size(150, 21);
+            this.lblUHeight.Location = new System.Drawing.Point(10, 118);
+            this.lblUHeight.Size = new System.Drawing.Size(100, 18);
+            this.lblUHeight.Text = "Height unit";
+            this.cmbUHeight.Items.AddRange(new object[] { "cm" });
+            this.cmbUHeight.Location = new System.Drawing.Point(120, 115);
+            this.cmbUHeight.Name = "cmbUHeight";
+            this.cmbUHeight.Size = new System.Drawing.Size(150, 21);
+            //
+            // pnlSyncStart
+            //
+            this.pnlSyncStart.Controls.Add(this.lblSType);
+            this.pnlSyncStart.Controls.Add(this.cmbSType);
+            this.pnlSyncStart.Controls.Add(this.label27);
+            this.pnlSyncStart.Controls.Add(this.cmbComport);
+            this.pnlSyncStart.Controls.Add(this.label33);
+            this.pnlSyncStart.Controls.Add(this.cmbSCategory);
+            this.pnlSyncStart.Controls.Add(this.btnDataSync);
+            this.pnlSyncStart.Controls.Add(this.label45);
+            this.pnlSyncStart.Controls.Add(this.label49);
+            this.pnlSyncStart.Controls.Add(this.label44);
+            this.pnlSyncStart.Controls.Add(this.label47);
+            this.pnlSyncStart.Controls.Add(this.lblRSync);
+            this.pnlSyncStart.Location = new System.Drawing.Point(5, 70);
+            this.pnlSyncStart.Name = "pnlSyncStart";
+            this.pnlSyncStart.Size = new System.Drawing.Size(600, 250);
+            this.lblSType.Location = new System.Drawing.Point(10, 13);
+            this.lblSType.Size = new System.Drawing.Size(100, 18);
+            this.lblSType.Text = "Meter";
+            this.cmbSType.Location = new System.Drawing.Point(120, 10);
+            this.cmbSType.Name = "cmbSType";
+            this.cmbSType.Size = new System.Drawing.Size(150, 21);
+            this.label27.Location = new System.Drawing.Point(10, 48);
+            this.label27.Name = "label27";
+            this.label27.Size = new System.Drawing.Size(100, 18);
+            this.label27.Text = "COM Port";
+            this.cmbComport.Location = new System.Drawing.Point(120, 45);
+            this.cmbComport.Name = "cmbComport";
+            this.cmbComport.Size = new System.Drawing.Size(150, 21);
+            this.label33.Location = new System.Drawing.Point(10, 83);
+            this.label33.Name = "label33";
+            this.label33.Size = new System.Drawing.Size(100, 18);
+            this.label33.Text = "Category";
+            this.cmbSCategory.Location = new System.Drawing.Point(120, 80);
+            this.cmbSCategory.Name = "cmbSCategory";
+            this.cmbSCategory.Size = new System.Drawing.Size(150, 21);
+            this.btnDataSync.Location = new System.Drawing.Point(120, 115);
+            this.btnDataSync.Name = "btnDataSync";
+            this.btnDataSync.Size = new System.Drawing.Size(100, 28);
+            this.btnDataSync.Text = "Sync";
+            this.label45.Location = new System.Drawing.Point(10, 160);
+            this.label45.Name = "label45";
+            this.label45.Size = new System.Drawing.Size(120, 18);
+            this.label49.Location = new System.Drawing.Point(140, 160);
+            this.label49.Name = "label49";
+            this.label49.Size = new System.Drawing.Size(120, 18);
+            this.label44.Location = new System.Drawing.Point(270, 160);
+            this.label44.Name = "label44";
+            this.label44.Size = new System.Drawing.Size(120, 18);
+            this.label47.Location = new System.Drawing.Point(400, 160);
+            this.label47.Name = "label47";
+            this.label47.Size = new System.Drawing.Size(120, 18);
+            this.lblRSync.Location = new System.Drawing.Point(10, 190);
+            this.lblRSync.Name = "lblRSync";
+            this.lblRSync.Size = new System.Drawing.Size(500, 18);
+            //
+            // pnlSync
+            //
+            this.pnlSync.Location = new System.Drawing.Point(5, 70);
+            this.pnlSync.Name = "pnlSync";
+            this.pnlSync.Size = new System.Drawing.Size(600, 250);
+            //
+            // pnlImport
+            //
+            this.pnlImport.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            this.pnlImport.Controls.Add(this.chkImport);
+            this.pnlImport.Controls.Add(this.lblDataMessage);
+            this.pnlImport.Controls.Add(this.dgvImportData);
+            this.pnlImport.Location = new System.Drawing.Point(5, 70);
+            this.pnlImport.Name = "pnlImport";
+            this.pnlImport.Size = new System.Drawing.Size(1225, 685);
+            this.chkImport.Location = new System.Drawing.Point(0, 4);
+            this.chkImport.Name = "chkImport";
+            this.chkImport.Size = new System.Drawing.Size(90, 22);
+            this.chkImport.Text = "Select All";
+            this.lblDataMessage.Location = new System.Drawing.Point(100, 6);
+            this.lblDataMessage.Name = "lblDataMessage";
+            this.lblDataMessage.Size = new System.Drawing.Size(500, 18);
+            this.dgvImportData.AllowUserToAddRows = false;
+            this.dgvImportData.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            this.dgvImportData.Columns.Add("colNo", "No.");
+            this.dgvImportData.Columns.Add("colCategory", "Category");
+            this.dgvImportData.Columns.Add("colDate", "Date");
+            this.dgvImportData.Columns.Add("colTime", "Time");
+            this.dgvImportData.Columns.Add("colData", "Data");
+            this.dgvImportData.Columns.Add("colRemark", "Remark");
+            this.dgvImportData.Columns.Add("colType", "Type");
+            this.dgvImportData.Location = new System.Drawing.Point(0, 30);
+            this.dgvImportData.Name = "dgvImportData";
+            this.dgvImportData.Size = new System.Drawing.Size(1225, 655);
+            //
+            // pnlHelpNew
+            //
+            this.pnlHelpNew.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            this.pnlHelpNew.Controls.Add(this.wbHelp);
+            this.pnlHelpNew.Location = new System.Drawing.Point(5, 70);
+            this.pnlHelpNew.Name = "pnlHelpNew";
+            this.pnlHelpNew.Size = new System.Drawing.Size(1225, 685);
+            this.wbHelp.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.wbHelp.Name = "wbHelp";
+            //
+            // pnlAllUsers
+            //
+            this.pnlAllUsers.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            this.pnlAllUsers.Controls.Add(this.dgvAllUsers);
+            this.pnlAllUsers.Controls.Add(this.btnUEdit);
+            this.pnlAllUsers.Controls.Add(this.btnUDelete);
+            this.pnlAllUsers.Location = new System.Drawing.Point(5, 70);
+            this.pnlAllUsers.Name = "pnlAllUsers";
+            this.pnlAllUsers.Size = new System.Drawing.Size(1225, 685);
+            this.dgvAllUsers.AllowUserToAddRows = false;
+            this.dgvAllUsers.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            this.dgvAllUsers.Location = new System.Drawing.Point(0, 35);
+            this.dgvAllUsers.Name = "dgvAllUsers";
+            this.dgvAllUsers.ReadOnly = true;
+            this.dgvAllUsers.Size = new System.Drawing.Size(1225, 650);
+            this.btnUEdit.Location = new System.Drawing.Point(0, 2);
+            this.btnUEdit.Name = "btnUEdit";
+            this.btnUEdit.Size = new System.Drawing.Size(75, 28);
+            this.btnUEdit.Text = "Edit";
+            this.btnUDelete.Location = new System.Drawing.Point(80, 2);
+            this.btnUDelete.Name = "btnUDelete";
+            this.btnUDelete.Size = new System.Drawing.Size(75, 28);
+            this.btnUDelete.Text = "Delete";
+            //
+            // pnlInstruction
+            //
+            this.pnlInstruction.Controls.Add(this.pnlInstrDisplay);
+            this.pnlInstruction.Controls.Add(this.lblIMsg);
+            this.pnlInstruction.Controls.Add(this.lLIMsg);
+            this.pnlInstruction.Location = new System.Drawing.Point(5, 70);
+            this.pnlInstruction.Name = "pnlInstruction";
+            this.pnlInstruction.Size = new System.Drawing.Size(600, 400);
+            this.pnlInstrDisplay.Location = new System.Drawing.Point(0, 30);
+            this.pnlInstrDisplay.Name = "pnlInstrDisplay";
+            this.pnlInstrDisplay.Size = new System.Drawing.Size(600, 370);
+            this.lblIMsg.Location = new System.Drawing.Point(0, 5);
+            this.lblIMsg.Name = "lblIMsg";
+            this.lblIMsg.Size = new System.Drawing.Size(400, 18);
+            this.lLIMsg.Location = new System.Drawing.Point(400, 5);
+            this.lLIMsg.Name = "lLIMsg";
+            this.lLIMsg.Size = new System.Drawing.Size(200, 18);
+            //
+            // pnlUnit, pnlTrouble and pnlNew
+            //
+            this.pnlUnit.Location = new System.Drawing.Point(5, 70);
+            this.pnlUnit.Name = "pnlUnit";
+            this.pnlUnit.Size = new System.Drawing.Size(600, 250);
+            this.pnlTrouble.Location = new System.Drawing.Point(5, 70);
+            this.pnlTrouble.Name = "pnlTrouble";
+            this.pnlTrouble.Size = new System.Drawing.Size(600, 250);
+            this.pnlNew.Location = new System.Drawing.Point(5, 70);
+            this.pnlNew.Name = "pnlNew";
+            this.pnlNew.Size = new System.Drawing.Size(600, 250);
+            //
+            // printDocument1
+            //
+            this.printDocument1.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(this.printDocument1_PrintPage);
+            //
+            // frmMain
+            //
+            this.ClientSize = new System.Drawing.Size(1235, 760);
+            this.Controls.Add(this.btnList);
+            this.Controls.Add(this.btnLine);
+            this.Controls.Add(this.btnPie);
+            this.Controls.Add(this.btnManual);
+            this.Controls.Add(this.btnImport);
+            this.Controls.Add(this.btnExport);
+            this.Controls.Add(this.btnAllUser);
+            this.Controls.Add(this.btnCrUser);
+            this.Controls.Add(this.btnSync);
+            this.Controls.Add(this.btnUnit);
+            this.Controls.Add(this.btnTrouble);
+            this.Controls.Add(this.btnPrint);
+            this.Controls.Add(this.btnMinimize);
+            this.Controls.Add(this.btnMaximize);
+            this.Controls.Add(this.btnExit);
+            this.Controls.Add(this.label7);
+            this.Controls.Add(this.pbSType);
+            this.Controls.Add(this.pnlLChart);
+            this.Controls.Add(this.pnlList);
+            this.Controls.Add(this.dgMeterData);
+            this.Controls.Add(this.chMeter);
+            this.Controls.Add(this.chPie);
+            this.Controls.Add(this.pnlManual);
+            this.Controls.Add(this.pnlCrUser);
+            this.Controls.Add(this.pnlSyncStart);
+            this.Controls.Add(this.pnlSync);
+            this.Controls.Add(this.pnlImport);
+            this.Controls.Add(this.pnlHelpNew);
+            this.Controls.Add(this.pnlAllUsers);
+            this.Controls.Add(this.pnlInstruction);
+            this.Controls.Add(this.pnlUnit);
+            this.Controls.Add(this.pnlTrouble);
+            this.Controls.Add(this.pnlNew);
+            this.Name = "frmMain";
+            this.Text = "DalnoLio";
+            this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
+            this.Load += new System.EventHandler(this.frmMain_Load);
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
+        #endregion
+
+        private System.Windows.Forms.Button btnList;
+        private System.Windows.Forms.Button btnLine;
+        private System.Windows.Forms.Button btnPie;
+        private System.Windows.Forms.Button btnManual;
+        private System.Windows.Forms.Button btnImport;
+        private System.Windows.Forms.Button btnExport;
+        private System.Windows.Forms.Button btnAllUser;
+        private System.Windows.Forms.Button btnCrUser;
+        private System.Windows.Forms.Button btnSync;
+        private System.Windows.Forms.Button btnUnit;
+        private System.Windows.Forms.Button btnTrouble;
+        private System.Windows.Forms.Button btnPrint;
+        private System.Windows.Forms.Button btnMinimize;
+        private System.Windows.Forms.Button btnMaximize;
+        private System.Windows.Forms.Button btnExit;
+        private System.Windows.Forms.Label label7;
+        private System.Windows.Forms.PictureBox pbSType;
+        private System.Windows.Forms.Panel pnlLChart;
+        private System.Windows.Forms.Label lblMType;
+        private System.Windows.Forms.ComboBox cmbMType;
+        private System.Windows.Forms.Label lblVType;
+        private System.Windows.Forms.ComboBox cmbVType;
+        private System.Windows.Forms.Label lblUser;
+        private System.Windows.Forms.ComboBox cmbUser;
+        private System.Windows.Forms.Label lblDFrom;
+        private System.Windows.Forms.DateTimePicker txtDFrom;
+        private System.Windows.Forms.Label lblDTo;
+        private System.Windows.Forms.DateTimePicker txtDTo;
+        private System.Windows.Forms.Button btnSubmit;
+        private System.Windows.Forms.Panel pnlList;
+        private System.Windows.Forms.CheckBox chkList;
+        private System.Windows.Forms.Button btnDelete;
+        private System.Windows.Forms.Button btnEdit;
+        private System.Windows.Forms.Label lblRecord;
+        private System.Windows.Forms.DataGridView dgMeterData;
+        private System.Windows.Forms.DataVisualization.Charting.Chart chMeter;
+        private System.Windows.Forms.DataVisualization.Charting.Chart chPie;
+        private System.Windows.Forms.Panel pnlManual;
+        private System.Windows.Forms.Label lblMMType;
+        private System.Windows.Forms.ComboBox cmbMMType;
+        private System.Windows.Forms.Label lblMValue;
+        private System.Windows.Forms.ComboBox cmbMValue;
+        private System.Windows.Forms.Label lblDate;
+        private System.Windows.Forms.DateTimePicker txtDate;
+        private System.Windows.Forms.Label lblTime;
+        private System.Windows.Forms.DateTimePicker txtTime;
+        private System.Windows.Forms.Label lblUType;
+        private System.Windows.Forms.ComboBox cmbUType;
+        private System.Windows.Forms.Label lblValue;
+        private System.Windows.Forms.TextBox txtValue;
+        private System.Windows.Forms.TextBox txtValue1;
+        private System.Windows.Forms.Label lblLimit;
+        private System.Windows.Forms.Button btnAdd;
+        private System.Windows.Forms.Button btnUpdate;
+        private System.Windows.Forms.Panel pnlCrUser;
+        private System.Windows.Forms.Label lblUSex;
+        private System.Windows.Forms.ComboBox cmbUSex;
+        private System.Windows.Forms.Label lblUDOB;
+        private System.Windows.Forms.DateTimePicker dtpUDOB;
+        private System.Windows.Forms.Label lblUWeight;
+        private System.Windows.Forms.ComboBox cmbUWeight;
+        private System.Windows.Forms.Label lblUHeight;
+        private System.Windows.Forms.ComboBox cmbUHeight;
+        private System.Windows.Forms.Panel pnlSyncStart;
+        private System.Windows.Forms.Label lblSType;
+        private System.Windows.Forms.ComboBox cmbSType;
+        private System.Windows.Forms.Label label27;
+        private System.Windows.Forms.ComboBox cmbComport;
+        private System.Windows.Forms.Label label33;
+        private System.Windows.Forms.ComboBox cmbSCategory;
+        private System.Windows.Forms.Button btnDataSync;
+        private System.Windows.Forms.Label label45;
+        private System.Windows.Forms.Label label49;
+        private System.Windows.Forms.Label label44;
+        private System.Windows.Forms.Label label47;
+        private System.Windows.Forms.Label lblRSync;
+        private System.Windows.Forms.Panel pnlSync;
+        private System.Windows.Forms.Panel pnlImport;
+        private System.Windows.Forms.CheckBox chkImport;
+        private System.Windows.Forms.Label lblDataMessage;
+        private System.Windows.Forms.DataGridView dgvImportData;
+        private System.Windows.Forms.Panel pnlHelpNew;
+        private System.Windows.Forms.WebBrowser wbHelp;
+        private System.Windows.Forms.Panel pnlAllUsers;
+        private System.Windows.Forms.DataGridView dgvAllUsers;
+        private System.Windows.Forms.Button btnUEdit;
+        private System.Windows.Forms.Button btnUDelete;
+        private System.Windows.Forms.Panel pnlInstruction;
+        private System.Windows.Forms.Panel pnlInstrDisplay;
+        private System.Windows.Forms.Label lblIMsg;
+        private System.Windows.Forms.LinkLabel lLIMsg;
+        private System.Windows.Forms.Panel pnlUnit;
+        private System.Windows.Forms.Panel pnlTrouble;
+        private System.Windows.Forms.Panel pnlNew;
+        private System.Windows.Forms.Timer tmTimer;
+        private System.Windows.Forms.OpenFileDialog oFD;
+        private System.Drawing.Printing.PrintDocument printDocument1;
+    }
+}
