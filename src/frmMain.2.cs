@@ -737,7 +737,7 @@ namespace DalnoLio
                             {
                                 row1.Cells[5].Style.BackColor = Color.FromArgb(154, 205, 50);
                             }
-                            else if (val12 >= 151 && val12 <= 199)
+                            else if (val12 >= 150 && val12 <= 199)
                             {
                                 row1.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
                             }

@@ -694,7 +694,7 @@ namespace DalnoLio
                                 {
                                     sum1++;
                                 }
-                                else if (strV >= 151 && strV <= 199)
+                                else if (strV >= 150 && strV <= 199)
                                 {
                                     sum++;
                                 }

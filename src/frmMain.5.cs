@@ -19,10 +19,20 @@ namespace DalnoLio
         }
 
         /// <summary>
-        /// Runs the view that strType names.
+        /// Runs the view that strType names, after strUType is set to the sex that userMaster
+        /// holds for the chosen user, which picks the HDL, uric acid and hemoglobin ranges.
         /// </summary>
         private void funDisplayRecord()
         {
+            strUType = "";
+            DataSet dsSex = new DataSet();
+            OleDbDataAdapter daSex = new OleDbDataAdapter("select userSex from userMaster where userName = ?", connAccess);
+            daSex.SelectCommand.Parameters.AddWithValue("@UserName", cmbUser.Text);
+            daSex.Fill(dsSex);
+            if (dsSex.Tables[0].Rows.Count > 0)
+            {
+                strUType = dsSex.Tables[0].Rows[0]["userSex"].ToString();
+            }
             if (strType == "List")
             {
                 funListShow();

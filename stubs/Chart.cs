@@ -173,11 +173,9 @@ namespace System.Windows.Forms.DataVisualization.Charting
     {
         public void Sort(PointSortOrder pointSortOrder, Series series)
         {
-            List<DataPoint> points = series.Points.OrderBy(p => p.YValues[0]).ToList();
-            if (pointSortOrder == PointSortOrder.Descending)
-            {
-                points.Reverse();
-            }
+            List<DataPoint> points = pointSortOrder == PointSortOrder.Descending
+                ? series.Points.OrderByDescending(p => p.YValues[0]).ToList()
+                : series.Points.OrderBy(p => p.YValues[0]).ToList();
             series.Points.Clear();
             points.ForEach(series.Points.Add);
         }
