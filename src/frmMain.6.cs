@@ -99,16 +99,16 @@ namespace DalnoLio
                 DateTime dtDate = new DateTime(Convert.ToInt32(arrDate[2]), Convert.ToInt32(arrDate[1]), Convert.ToInt32(arrDate[0]));
                 this.txtDate.Value = dtDate;
                 this.txtTime.Text = row.Cells[2].Value.ToString();
-                // When cmbMType reads Cholesterol or Glucose, column 4 holds the mode and column 5
-                // the value. Otherwise columns 4 and 5 hold the first and second values.
-                if (this.cmbMType.Text == "Cholesterol" || this.cmbMType.Text == "Glucose")
+                // For every category but BP, column 4 holds the mode and column 5 the value. For
+                // BP, columns 4 and 5 hold the first and second values and there is no mode.
+                if (this.cmbMType.Text != "BP")
                 {
                     this.cmbMValue.Text = row.Cells[4].Value.ToString();
                     this.txtValue.Text = row.Cells[5].Value.ToString();
                 }
                 else
                 {
-                    this.cmbMType.Text = "";
+                    this.cmbMValue.Text = "";
                     this.txtValue.Text = row.Cells[4].Value.ToString();
                     this.txtValue1.Text = row.Cells[5].Value.ToString();
                 }
@@ -354,7 +354,7 @@ namespace DalnoLio
                 double dblData = 0d;
                 double dblData1 = 0d;
                 // Each category is stored in one unit: mg/dL for glucose, cholesterol and uric
-                // acid, g/dL for hemoglobin and kPa for BP. A unit text that matches no branch
+                // acid, g/dL for hemoglobin and mmHg for BP. A unit text that matches no branch
                 // leaves both values at 0.
                 if (this.cmbMMType.Text == "Glucose")
                 {
@@ -437,21 +437,20 @@ namespace DalnoLio
                 }
                 if (this.cmbMMType.Text == "BP")
                 {
-                    if (this.cmbUType.Text == "kPa")
+                    if (this.cmbUType.Text == "mmHg")
                     {
                         dblData = Convert.ToDouble(this.txtValue.Text);
                         dblData1 = Convert.ToDouble(strValue1);
                     }
-                    if (this.cmbUType.Text == "mmHg")
+                    if (this.cmbUType.Text == "kPa")
                     {
                         dblData1 = Convert.ToDouble(strValue1);
                         if (strValue1 != "0")
                         {
-                            dblData1 /= 7.5;
+                            dblData1 *= 7.5;
                         }
-                        // 120 mmHg systolic is stored as 120 / 7.5 = 16 kPa, and 80 mmHg diastolic
-                        // as about 10.67 kPa.
-                        dblData = Convert.ToDouble(this.txtValue.Text) / 7.5;
+                        // 16 kPa systolic is stored as 16 × 7.5 = 120 mmHg.
+                        dblData = Convert.ToDouble(this.txtValue.Text) * 7.5;
                     }
                 }
                 // The picker value is formatted as 24-hour "HH:mm", so 2:05 PM becomes "14:05".
@@ -482,7 +481,7 @@ namespace DalnoLio
                 // database.
                 this.dgMeterData[1, this.rowNum].Value = this.txtDate.Text;
                 this.dgMeterData[2, this.rowNum].Value = strTime;
-                if (this.cmbMType.Text == "Cholesterol" || this.cmbMType.Text == "Glucose")
+                if (this.cmbMType.Text != "BP")
                 {
                     this.dgMeterData[4, this.rowNum].Value = this.cmbMValue.Text;
                     this.dgMeterData[5, this.rowNum].Value = this.txtValue.Text;
