@@ -690,12 +690,10 @@ namespace DalnoLio
             int xOut = 0;
             int yOut = 0;
             StringFormat sfl = new StringFormat();
-            int cnt;	
             sfl.Alignment = StringAlignment.Near;
             sfl.LineAlignment = StringAlignment.Center;
             sfl.Trimming = StringTrimming.EllipsisCharacter;
             Pen p1 = new Pen(Color.Black, 2.5f);
-            cnt = 0;
             e.Graphics.FillRectangle(Brushes.LightGray, new Rectangle(50, 100, 50, 20));
             e.Graphics.DrawRectangle(Pens.Black, 50, 100, 50, 20);
             e.Graphics.DrawString(this.dgMeterData.Columns[0].HeaderText, this.dgMeterData.Font, Brushes.Black, new RectangleF(50f, 100f, 50f, 20f), sfl);
@@ -745,6 +743,22 @@ namespace DalnoLio
                 e.Graphics.DrawString(this.dgMeterData.Rows[cnt].Cells[5].Value.ToString(), this.dgMeterData.Font, Brushes.Black, new RectangleF(592f, (float)yOut, 202f, (float)this.dgMeterData.Rows[0].Height), sfl);
                 xOut += this.dgMeterData.Columns[0].Width;
                 cnt++;
+            }
+        }
+
+        /// <summary>
+        /// Prints the List view's grid from its first row. A printer error is shown as a message.
+        /// </summary>
+        private void btnPrintList_Click(object sender, EventArgs e)
+        {
+            this.cnt = 0;
+            try
+            {
+                this.printDocument1.Print();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
             }
         }
 

@@ -51,6 +51,7 @@ namespace DalnoLio
             this.chkList = new System.Windows.Forms.CheckBox();
             this.btnDelete = new System.Windows.Forms.Button();
             this.btnEdit = new System.Windows.Forms.Button();
+            this.btnPrintList = new System.Windows.Forms.Button();
             this.lblRecord = new System.Windows.Forms.Label();
             this.dgMeterData = new System.Windows.Forms.DataGridView();
             this.chMeter = new System.Windows.Forms.DataVisualization.Charting.Chart();
@@ -269,6 +270,7 @@ namespace DalnoLio
             this.pnlList.Controls.Add(this.chkList);
             this.pnlList.Controls.Add(this.btnDelete);
             this.pnlList.Controls.Add(this.btnEdit);
+            this.pnlList.Controls.Add(this.btnPrintList);
             this.pnlList.Controls.Add(this.lblRecord);
             this.pnlList.Location = new System.Drawing.Point(5, 122);
             this.pnlList.Name = "pnlList";
@@ -287,6 +289,11 @@ namespace DalnoLio
             this.btnEdit.Size = new System.Drawing.Size(75, 26);
             this.btnEdit.Text = "Edit";
             this.btnEdit.Click += new System.EventHandler(this.btnEdit_Click);
+            this.btnPrintList.Location = new System.Drawing.Point(260, 2);
+            this.btnPrintList.Name = "btnPrintList";
+            this.btnPrintList.Size = new System.Drawing.Size(75, 26);
+            this.btnPrintList.Text = "Print";
+            this.btnPrintList.Click += new System.EventHandler(this.btnPrintList_Click);
             this.lblRecord.Location = new System.Drawing.Point(350, 6);
             this.lblRecord.Name = "lblRecord";
             this.lblRecord.Size = new System.Drawing.Size(240, 18);
@@ -679,6 +686,7 @@ namespace DalnoLio
         private System.Windows.Forms.CheckBox chkList;
         private System.Windows.Forms.Button btnDelete;
         private System.Windows.Forms.Button btnEdit;
+        private System.Windows.Forms.Button btnPrintList;
         private System.Windows.Forms.Label lblRecord;
         private System.Windows.Forms.DataGridView dgMeterData;
         private System.Windows.Forms.DataVisualization.Charting.Chart chMeter;

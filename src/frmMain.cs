@@ -25,6 +25,11 @@ namespace DalnoLio
         string strN = "0";
         ArrayList arrColumnLefts = new ArrayList();//ECG列头左侧位置
         ArrayList arrColumnWidths = new ArrayList();//ECG列头宽度
+        /// <summary>
+        /// The next dgMeterData row to print. It goes on from page to page and starts at 0 for
+        /// each print.
+        /// </summary>
+        int cnt = 0;
 
         /// <summary>
         /// Starts unsignaled, so WaitOne blocks until Set is called, and it stays signaled until
