@@ -15,11 +15,6 @@ namespace DalnoLio.Tests
             AddUser("Boris", "1", "Male");
         }
 
-        DataGridView Grid
-        {
-            get { return Get<DataGridView>("dgMeterData"); }
-        }
-
         void List(string category)
         {
             Click("btnList");

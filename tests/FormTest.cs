@@ -55,6 +55,11 @@ namespace DalnoLio.Tests
             return (T)Form.Controls.Find(name, true).Single();
         }
 
+        protected DataGridView Grid
+        {
+            get { return Get<DataGridView>("dgMeterData"); }
+        }
+
         protected T Field<T>(string name)
         {
             return (T)typeof(frmMain).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);

@@ -20,7 +20,6 @@ namespace DalnoLio.Tests
             Start();
             Click("btnList");
             Click("btnSubmit");
-            DataGridView grid = Get<DataGridView>("dgMeterData");
             PrintDocument document = Field<PrintDocument>("printDocument1");
             MethodInfo onPrintPage = typeof(PrintDocument).GetMethod("OnPrintPage", BindingFlags.NonPublic | BindingFlags.Instance);
             Rectangle margins = new Rectangle(100, 100, 627, 969);
@@ -34,13 +33,13 @@ namespace DalnoLio.Tests
                     page = new PrintPageEventArgs(graphics, margins, new Rectangle(0, 0, 827, 1169), new PageSettings());
                     onPrintPage.Invoke(document, new object[] { page });
                     pages++;
-                    Assert.Equal(Field<int>("cnt") < grid.RowCount, page.HasMorePages);
+                    Assert.Equal(Field<int>("cnt") < Grid.RowCount, page.HasMorePages);
                 }
                 while (page.HasMorePages && pages < 20);
             }
 
-            int rowsPerPage = (margins.Height - 100) / grid.Rows[0].Height + 1;
-            Assert.Equal(65, grid.RowCount);
+            int rowsPerPage = (margins.Height - 100) / Grid.Rows[0].Height + 1;
+            Assert.Equal(65, Grid.RowCount);
             Assert.Equal(65, Field<int>("cnt"));
             Assert.Equal((65 + rowsPerPage - 1) / rowsPerPage, pages);
             Assert.True(pages > 1);

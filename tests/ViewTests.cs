@@ -31,11 +31,6 @@ namespace DalnoLio.Tests
             Click("btnSubmit");
         }
 
-        DataGridView Grid
-        {
-            get { return Get<DataGridView>("dgMeterData"); }
-        }
-
         [Fact]
         public void ListShowsTheReadingsNewestFirstInBandColours()
         {
