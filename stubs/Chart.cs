@@ -13,14 +13,14 @@ namespace System.Windows.Forms.DataVisualization.Charting
 {
     public enum SeriesChartType { Line, Pie }
 
-    public enum MarkerStyle { None, Circle }
+    public enum MarkerStyle { Circle }
 
-    public enum ChartDashStyle { NotSet, Dash, DashDot, DashDotDot, Dot, Solid }
+    public enum ChartDashStyle { DashDotDot, Dot }
 
     [Flags]
-    public enum LabelAutoFitStyles { None = 0, IncreaseFont = 1, DecreaseFont = 2, WordWrap = 4 }
+    public enum LabelAutoFitStyles { IncreaseFont = 1, DecreaseFont = 2, WordWrap = 4 }
 
-    public enum Docking { Top, Right, Bottom, Left }
+    public enum Docking { Right }
 
     public enum PointSortOrder { Ascending, Descending }
 
