@@ -496,7 +496,8 @@ namespace DalnoLio
                         dgMeterData[3, i].Value = ds.Tables[0].Rows[i]["Category"].ToString();
                         dgMeterData[4, i].Value = ds.Tables[0].Rows[i]["Mode"].ToString();
                         // The stored value is converted to the chosen unit. Examples: cholesterol
-                        // 200 becomes 200 / 38.67 = 5.17 mmol/L, glucose 100 becomes 100 / 18.1 =
+                        // 200 becomes 200 / 38.67 = 5.17 mmol/L, a triglyceride reading 177.14
+                        // becomes 177.14 / 88.57 = 2.0 mmol/L, glucose 100 becomes 100 / 18.1 =
                         // 5.52 mmol/L, and uric acid 6 becomes 6 × 59.5 = 357.0 umol/L.
                         if (cmbMType.Text == "Cholesterol" || cmbMType.Text == "Glucose" || cmbMType.Text == "Uric Acid")
                         {
@@ -515,7 +516,7 @@ namespace DalnoLio
                             {
                                 if (cmbMType.Text == "Cholesterol")
                                 {
-                                    dgMeterData[5, i].Value = Math.Round(Convert.ToDouble(ds.Tables[0].Rows[i]["Data"].ToString()) / 38.67, 2);
+                                    dgMeterData[5, i].Value = Math.Round(Convert.ToDouble(ds.Tables[0].Rows[i]["Data"].ToString()) / (ds.Tables[0].Rows[i]["Mode"].ToString() == "Triglyceride" ? 88.57 : 38.67), 2);
                                 }
                                 if (cmbMType.Text == "Glucose")
                                 {
@@ -573,10 +574,10 @@ namespace DalnoLio
                             }
                             if (uglu == "mmol")
                             {
-                                // The displayed mmol/L value is turned back into mg/dL before it
-                                // is compared with the bands. For example, 180 shows as 4.65 and
-                                // is compared as 179.82.
-                                val12 = Convert.ToDouble(val1) * 38.67;
+                                // The displayed mmol/L value is turned back into mg/dL, by the
+                                // factor of the row's mode, before it is compared with the bands.
+                                // For example, 180 shows as 4.65 and is compared as 179.82.
+                                val12 = Convert.ToDouble(val1) * (row1.Cells[4].Value.ToString() == "Triglyceride" ? 88.57 : 38.67);
                             }
                             if (strSatus12 == "Manual")
                             {
@@ -586,11 +587,11 @@ namespace DalnoLio
                             {
                                 row1.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
                             }
-                            else if (val12 >= 160 && val12 <= 199)
+                            else if (val12 >= 160 && val12 < 200)
                             {
                                 row1.Cells[5].Style.BackColor = Color.FromArgb(154, 205, 50);
                             }
-                            else if (val12 >= 200 && val12 <= 239)
+                            else if (val12 >= 200 && val12 < 240)
                             {
                                 row1.Cells[5].Style.BackColor = Color.FromArgb(255, 165, 0);
                             }
@@ -633,7 +634,7 @@ namespace DalnoLio
                                 {
                                     row1.Cells[5].Style.BackColor = Color.FromArgb(255, 127, 80);
                                 }
-                                else if (val12 >= 40 && val12 <= 59)
+                                else if (val12 >= 40 && val12 < 60)
                                 {
                                     row1.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
                                 }
@@ -648,7 +649,7 @@ namespace DalnoLio
                                 {
                                     row1.Cells[5].Style.BackColor = Color.FromArgb(255, 127, 80);
                                 }
-                                else if (val12 >= 40 && val12 <= 59)
+                                else if (val12 >= 40 && val12 < 60)
                                 {
                                     row1.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
                                 }
@@ -689,15 +690,15 @@ namespace DalnoLio
                             {
                                 row1.Cells[5].Style.BackColor = Color.FromArgb(154, 205, 50);
                             }
-                            else if (val12 >= 100 && val12 <= 129)
+                            else if (val12 >= 100 && val12 < 130)
                             {
                                 row1.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
                             }
-                            else if (val12 >= 130 && val12 <= 159)
+                            else if (val12 >= 130 && val12 < 160)
                             {
                                 row1.Cells[5].Style.BackColor = Color.FromArgb(255, 165, 0);
                             }
-                            else if (val12 >= 160 && val12 <= 199)
+                            else if (val12 >= 160 && val12 < 200)
                             {
                                 row1.Cells[5].Style.BackColor = Color.FromArgb(255, 127, 80);
                             }
@@ -727,7 +728,7 @@ namespace DalnoLio
                             }
                             if (uglu == "mmol")
                             {
-                                val12 = Convert.ToDouble(val1) * 38.67;
+                                val12 = Convert.ToDouble(val1) * 88.57;
                             }
                             if (strSatus12 == "Manual")
                             {
@@ -737,11 +738,11 @@ namespace DalnoLio
                             {
                                 row1.Cells[5].Style.BackColor = Color.FromArgb(154, 205, 50);
                             }
-                            else if (val12 >= 150 && val12 <= 199)
+                            else if (val12 >= 150 && val12 < 200)
                             {
                                 row1.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
                             }
-                            else if (val12 >= 200 && val12 <= 499)
+                            else if (val12 >= 200 && val12 < 500)
                             {
                                 row1.Cells[5].Style.BackColor = Color.FromArgb(255, 165, 0);
                             }
@@ -836,7 +837,7 @@ namespace DalnoLio
                         {
                             row1.Cells[5].Style.BackColor = Color.FromArgb(154, 205, 50);
                         }
-                        else if (val12 >= 5.7 && val12 <= 6.4)
+                        else if (val12 >= 5.7 && val12 < 6.5)
                         {
                             row1.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
                         }

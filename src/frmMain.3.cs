@@ -490,8 +490,8 @@ namespace DalnoLio
                                         if (strCategory1 == "mmol")
                                         {
                                             // 38.67 mg/dL per mmol/L, rounded to 2 places: 200
-                                            // mg/dL shows as 5.17. All four cholesterol blocks use
-                                            // the same divisor.
+                                            // mg/dL shows as 5.17. HDL and LDL use the same
+                                            // divisor, Triglyceride its own, 88.57.
                                             double dbResult = Math.Round(Convert.ToDouble(ds1.Tables[0].Rows[i]["Result"].ToString())/38.67, 2);
                                             chMeter.Series[0].Points.AddXY(ds1.Tables[0].Rows[i]["DateValue"].ToString(), new object[] { dbResult });
                                         }
@@ -506,12 +506,12 @@ namespace DalnoLio
                                             chMeter.Series[0].Points[i].MarkerBorderColor = Color.FromArgb(238, 221, 130);
                                             chMeter.Series[0].Points[i].MarkerColor = Color.FromArgb(238, 221, 130);
                                         }
-                                        else if (dbResult1 >=160 && dbResult1 <= 199)
+                                        else if (dbResult1 >=160 && dbResult1 < 200)
                                         {
                                             chMeter.Series[0].Points[i].MarkerBorderColor = Color.FromArgb(154, 205, 50);
                                             chMeter.Series[0].Points[i].MarkerColor = Color.FromArgb(154, 205, 50);
                                         }
-                                        else if (dbResult1 >= 200 && dbResult1 <= 239)
+                                        else if (dbResult1 >= 200 && dbResult1 < 240)
                                         {
                                             chMeter.Series[0].Points[i].MarkerColor = Color.FromArgb(255, 165, 0);
                                             chMeter.Series[0].Points[i].MarkerBorderColor = Color.FromArgb(255, 165, 0);
@@ -554,7 +554,7 @@ namespace DalnoLio
                                                 chMeter.Series[0].Points[i].MarkerBorderColor = Color.FromArgb(255, 127, 80);
                                                 chMeter.Series[0].Points[i].MarkerColor = Color.FromArgb(255, 127, 80);
                                             }
-                                            else if (dbResult1 >= 40 && dbResult1 <= 59)
+                                            else if (dbResult1 >= 40 && dbResult1 < 60)
                                             {
                                                 chMeter.Series[0].Points[i].MarkerColor = Color.FromArgb(238, 221, 130);
                                                 chMeter.Series[0].Points[i].MarkerBorderColor = Color.FromArgb(238, 221, 130);
@@ -569,13 +569,13 @@ namespace DalnoLio
                                         if (strUType == "FeMale")
                                         {
                                             // The under-50 test runs first, so the next branch
-                                            // only ever sees values from 50 to 59.
+                                            // only ever sees values from 50 to under 60.
                                             if (dbResult1 < 50)
                                             {
                                                 chMeter.Series[0].Points[i].MarkerBorderColor = Color.FromArgb(255, 127, 80);
                                                 chMeter.Series[0].Points[i].MarkerColor = Color.FromArgb(255, 127, 80);
                                             }
-                                            else if (dbResult1 >= 40 && dbResult1 <= 59)
+                                            else if (dbResult1 >= 40 && dbResult1 < 60)
                                             {
                                                 chMeter.Series[0].Points[i].MarkerColor = Color.FromArgb(238, 221, 130);
                                                 chMeter.Series[0].Points[i].MarkerBorderColor = Color.FromArgb(238, 221, 130);
@@ -619,17 +619,17 @@ namespace DalnoLio
                                             chMeter.Series[0].Points[i].MarkerBorderColor = Color.FromArgb(154, 205, 50); ;
                                             chMeter.Series[0].Points[i].MarkerColor = Color.FromArgb(154, 205, 50);
                                         }
-                                        else if (dbResult1 >= 100 && dbResult1 <= 129)
+                                        else if (dbResult1 >= 100 && dbResult1 < 130)
                                         {
                                             chMeter.Series[0].Points[i].MarkerBorderColor = Color.FromArgb(238, 221, 130);
                                             chMeter.Series[0].Points[i].MarkerColor = Color.FromArgb(238, 221, 130);
                                         }
-                                        else if (dbResult1 >= 130 && dbResult1 <= 159)
+                                        else if (dbResult1 >= 130 && dbResult1 < 160)
                                         {
                                             chMeter.Series[0].Points[i].MarkerBorderColor = Color.FromArgb(255, 165, 0);
                                             chMeter.Series[0].Points[i].MarkerColor = Color.FromArgb(255, 165, 0);
                                         }
-                                        else if (dbResult1 >= 160 && dbResult1 <= 199)
+                                        else if (dbResult1 >= 160 && dbResult1 < 200)
                                         {
                                             chMeter.Series[0].Points[i].MarkerColor = Color.FromArgb(255, 127, 80);
                                             chMeter.Series[0].Points[i].MarkerBorderColor = Color.FromArgb(255, 127, 80);
@@ -657,7 +657,7 @@ namespace DalnoLio
                                         }
                                         if (strCategory1 == "mmol")
                                         {
-                                            double dbResult = Math.Round(Convert.ToDouble(ds1.Tables[0].Rows[i]["Result"].ToString())/38.67, 2);
+                                            double dbResult = Math.Round(Convert.ToDouble(ds1.Tables[0].Rows[i]["Result"].ToString())/88.57, 2);
                                             chMeter.Series[0].Points.AddXY(ds1.Tables[0].Rows[i]["DateValue"].ToString(), new object[] { dbResult });
                                         }
 
@@ -671,12 +671,12 @@ namespace DalnoLio
                                             chMeter.Series[0].Points[i].MarkerColor = Color.FromArgb(154, 205, 50);
                                             chMeter.Series[0].Points[i].MarkerBorderColor = Color.FromArgb(154, 205, 50);
                                         }
-                                        else if (dbResult1 >= 150 && dbResult1 <= 199)
+                                        else if (dbResult1 >= 150 && dbResult1 < 200)
                                         {
                                             chMeter.Series[0].Points[i].MarkerBorderColor = Color.FromArgb(238, 221, 130);
                                             chMeter.Series[0].Points[i].MarkerColor = Color.FromArgb(238, 221, 130);
                                         }
-                                        else if (dbResult1 >= 200 && dbResult1 <= 499)
+                                        else if (dbResult1 >= 200 && dbResult1 < 500)
                                         {
                                             chMeter.Series[0].Points[i].MarkerColor = Color.FromArgb(255, 165, 0);
                                             chMeter.Series[0].Points[i].MarkerBorderColor = Color.FromArgb(255, 165, 0);
@@ -750,7 +750,7 @@ namespace DalnoLio
                                         chMeter.Series[0].Points[i].MarkerBorderColor = Color.FromArgb(154, 205, 50);
                                         chMeter.Series[0].Points[i].MarkerColor = Color.FromArgb(154, 205, 50);
                                     }
-                                    else if (dbResult1 >= 5.7 && dbResult1 <= 6.4)
+                                    else if (dbResult1 >= 5.7 && dbResult1 < 6.5)
                                     {
                                         chMeter.Series[0].Points[i].MarkerColor = Color.FromArgb(238, 221, 130);
                                         chMeter.Series[0].Points[i].MarkerBorderColor = Color.FromArgb(238, 221, 130);

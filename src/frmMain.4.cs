@@ -251,7 +251,7 @@ namespace DalnoLio
                             {
                                 sum1++;
                             }
-                            else if (strV >= 5.7 && strV <= 6.4)
+                            else if (strV >= 5.7 && strV < 6.5)
                             {
                                 sum++;
                             }
@@ -600,11 +600,11 @@ namespace DalnoLio
                                 {
                                     sum++;
                                 }
-                                else if (strV >= 160 && strV <= 199)
+                                else if (strV >= 160 && strV < 200)
                                 {
                                     sum1++;
                                 }
-                                else if (strV >= 200 && strV <= 239)
+                                else if (strV >= 200 && strV < 240)
                                 {
                                     sum2++;
                                 }
@@ -628,7 +628,7 @@ namespace DalnoLio
                                     {
                                         sum3++;
                                     }
-                                    else if (strV >= 40 && strV <= 59)
+                                    else if (strV >= 40 && strV < 60)
                                     {
                                         sum++;
                                     }
@@ -643,7 +643,7 @@ namespace DalnoLio
                                     {
                                         sum3++;
                                     }
-                                    else if (strV >= 40 && strV <= 59)
+                                    else if (strV >= 40 && strV < 60)
                                     {
                                         sum++;
                                     }
@@ -666,15 +666,15 @@ namespace DalnoLio
                                 {
                                     sum1++;
                                 }
-                                else if (strV >= 100 && strV <= 129)
+                                else if (strV >= 100 && strV < 130)
                                 {
                                     sum++;
                                 }
-                                else if (strV >= 130 && strV <= 159)
+                                else if (strV >= 130 && strV < 160)
                                 {
                                     sum2++;
                                 }
-                                else if (strV >= 160 && strV <= 199)
+                                else if (strV >= 160 && strV < 200)
                                 {
                                     sum3++;
                                 }
@@ -694,11 +694,11 @@ namespace DalnoLio
                                 {
                                     sum1++;
                                 }
-                                else if (strV >= 150 && strV <= 199)
+                                else if (strV >= 150 && strV < 200)
                                 {
                                     sum++;
                                 }
-                                else if (strV >= 200 && strV <= 499)
+                                else if (strV >= 200 && strV < 500)
                                 {
                                     sum2++;
                                 }

@@ -54,9 +54,15 @@ namespace DalnoLio
                 foreach (Process p in System.Diagnostics.Process.GetProcessesByName("MultiCheckManager"))
                 {
                     // Every process with this name is killed, not just one. Failures such as a
-                    // process that already exited are swallowed so Application.Exit is still
-                    // reached.
-                    p.Kill();
+                    // process that already exited are swallowed one by one, so the rest are still
+                    // killed and Application.Exit is still reached.
+                    try
+                    {
+                        p.Kill();
+                    }
+                    catch (Exception)
+                    {
+                    }
                 }
             }
 
@@ -173,8 +179,8 @@ namespace DalnoLio
             cmbMType.Text = "Glucose";
             cmbVType.Text = "All";
 
-            // Any exception here silently ends the rest of the setup. For example, if the unit
-            // query fails, the grid columns are never built and funUserShow is never called.
+            // Any exception here ends the rest of the setup with its message. For example, if the
+            // unit query fails, the grid columns are never built and funUserShow is never called.
             try
             {
                 cmbUSex.Text = "Male";
@@ -399,7 +405,9 @@ namespace DalnoLio
                 funUserShow();
             }
             catch (Exception ex)
-            { }
+            {
+                MessageBox.Show(ex.Message);
+            }
         }
 
         /// <summary>
@@ -441,6 +449,7 @@ namespace DalnoLio
             }
             catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
             // This second block runs even if the user list failed to load.
             try

@@ -256,17 +256,18 @@ namespace DalnoLio
                 MessageBox.Show("Please enter data.");
                 return;
             }
-            // The range checks test the number as typed, before the unit conversion below. The
-            // mg/dL and mmHg limits therefore also apply to mmol/L, umol/L and kPa entries, so 5.5
-            // mmol/L glucose passes the 1 to 999 check.
+            // The limits are in the units a reading is stored in, so a number typed in another
+            // unit is checked as the unit conversion below will store it: 5.5 mmol/L glucose as
+            // 99.55 mg/dL, 16 kPa as 120 mmHg.
             if (this.cmbMMType.Text == "Glucose")
             {
-                if (Convert.ToDouble(this.txtValue.Text) < 1d)
+                double dblUnit = this.cmbUType.Text == "mmol/L" ? 18.1 : 1d;
+                if (Convert.ToDouble(this.txtValue.Text) * dblUnit < 1d)
                 {
                     MessageBox.Show("Glucose limit can not be less than 1 mg/dl. please enter correct value.");
                     return;
                 }
-                if (Convert.ToDouble(this.txtValue.Text) > 999d)
+                if (Convert.ToDouble(this.txtValue.Text) * dblUnit > 999d)
                 {
                     MessageBox.Show("Glucose limit can not be greater than 999 mg/dl. please enter correct value.");
                     return;
@@ -274,22 +275,23 @@ namespace DalnoLio
             }
             if (this.cmbMMType.Text == "BP")
             {
-                if (Convert.ToDouble(this.txtValue.Text) < 20d)
+                double dblUnit = this.cmbUType.Text == "kPa" ? 7.5 : 1d;
+                if (Convert.ToDouble(this.txtValue.Text) * dblUnit < 20d)
                 {
                     MessageBox.Show("BP Systolic limit can not be less than 20 mmHg. please enter correct value.");
                     return;
                 }
-                if (Convert.ToDouble(this.txtValue.Text) > 399d)
+                if (Convert.ToDouble(this.txtValue.Text) * dblUnit > 399d)
                 {
                     MessageBox.Show("BP Systolic limit can not be greater than 399 mmHg. please enter correct value.");
                     return;
                 }
-                if (Convert.ToDouble(this.txtValue1.Text) < 20d)
+                if (Convert.ToDouble(this.txtValue1.Text) * dblUnit < 20d)
                 {
                     MessageBox.Show("BP Diastolic limit can not be less than 20 mmHg. please enter correct value.");
                     return;
                 }
-                if (Convert.ToDouble(this.txtValue1.Text) > 399d)
+                if (Convert.ToDouble(this.txtValue1.Text) * dblUnit > 399d)
                 {
                     MessageBox.Show("BP Diastolic limit can not be greater than 399 mmHg. please enter correct value.");
                     return;
@@ -297,12 +299,13 @@ namespace DalnoLio
             }
             if (this.cmbMMType.Text == "Cholesterol")
             {
-                if (Convert.ToDouble(this.txtValue.Text) < 1d)
+                double dblUnit = this.cmbUType.Text != "mmol/L" ? 1d : this.cmbMValue.Text == "Triglyceride" ? 88.57 : 38.67;
+                if (Convert.ToDouble(this.txtValue.Text) * dblUnit < 1d)
                 {
                     MessageBox.Show("Cholesterol limit can not be less than 1 mg/dl. please enter correct value.");
                     return;
                 }
-                if (Convert.ToDouble(this.txtValue.Text) > 799d)
+                if (Convert.ToDouble(this.txtValue.Text) * dblUnit > 799d)
                 {
                     MessageBox.Show("Cholesterol limit can not be greater than 799 mg/dl. please enter correct value.");
                     return;
@@ -310,12 +313,13 @@ namespace DalnoLio
             }
             if (this.cmbMMType.Text == "Uric Acid")
             {
-                if (Convert.ToDouble(this.txtValue.Text) < 1d)
+                double dblUnit = this.cmbUType.Text == "umol/L" ? 1 / 59.5 : 1d;
+                if (Convert.ToDouble(this.txtValue.Text) * dblUnit < 1d)
                 {
                     MessageBox.Show("Uric Acid limit can not be less than 1 mg/dl. please enter correct value.");
                     return;
                 }
-                if (Convert.ToDouble(this.txtValue.Text) > 39d)
+                if (Convert.ToDouble(this.txtValue.Text) * dblUnit > 39d)
                 {
                     MessageBox.Show("Uric Acid limit can not be greater than 39 mg/dl. please enter correct value.");
                     return;
@@ -323,12 +327,13 @@ namespace DalnoLio
             }
             if (this.cmbMMType.Text == "Hemoglobin")
             {
-                if (Convert.ToDouble(this.txtValue.Text) < 1d)
+                double dblUnit = this.cmbUType.Text == "mmol/L" ? 1 / 0.621 : 1d;
+                if (Convert.ToDouble(this.txtValue.Text) * dblUnit < 1d)
                 {
                     MessageBox.Show("Hemoglobin limit can not be less than 1 mg/dl. please enter correct value.");
                     return;
                 }
-                if (Convert.ToDouble(this.txtValue.Text) > 49d)
+                if (Convert.ToDouble(this.txtValue.Text) * dblUnit > 49d)
                 {
                     MessageBox.Show("Hemoglobin limit can not be greater than 49 mg/dl. please enter correct value.");
                     return;
@@ -383,13 +388,16 @@ namespace DalnoLio
                     }
                     if (this.cmbUType.Text == "mmol/L")
                     {
+                        // Triglyceride has its own factor: 2.0 mmol/L is stored as 2.0 × 88.57 =
+                        // 177.14 mg/dL.
+                        double dblMmol = this.cmbMValue.Text == "Triglyceride" ? 88.57 : 38.67;
                         dblData1 = Convert.ToDouble(strValue1);
                         if (strValue1 != "0")
                         {
-                            dblData1 *= 38.67;
+                            dblData1 *= dblMmol;
                         }
                         // 5.0 mmol/L is stored as 5.0 × 38.67 = 193.35 mg/dL.
-                        dblData = Convert.ToDouble(this.txtValue.Text) * 38.67;
+                        dblData = Convert.ToDouble(this.txtValue.Text) * dblMmol;
                     }
                 }
                 if (this.cmbMMType.Text == "Uric Acid")
@@ -635,6 +643,7 @@ namespace DalnoLio
                     intLine++;
                 }
             }
+            reader.Close();
             // A caller that sets intSImport to 1 suppresses the "No record found." message for
             // this run only. The flag is cleared here.
             if (this.intSImport == 1)

@@ -155,15 +155,19 @@ namespace DalnoLio.Tests
             AddReading("Boris", "Glucose", "Before Meal", Day.AddHours(7), 90);
             AddReading("Boris", "BP", "", Day.AddHours(8), 150, 95);
             AddReading("Boris", "Hemoglobin", "", Day.AddHours(9), 14);
+            AddReading("Boris", "Uric Acid", "", Day.AddHours(10), 7);
+            AddReading("Boris", "Cholesterol", "Triglyceride", Day.AddHours(11), 177.14);
             Start();
 
             Edit("Glucose", "5.5");
-            Edit("BP", "24", "20");
+            Edit("BP", "16", "10");
             Edit("Hemoglobin", "9");
+            Edit("Uric Acid", "357");
+            Edit("Cholesterol", "0.9");
 
-            Assert.Equal(new[] { "Record updated.", "Record updated.", "Record updated." }, Messages);
-            Assert.Equal(new[] { 99.55, 180, 14.49 }, Stored("Data").Select(d => Math.Round(Convert.ToDouble(d), 2)));
-            Assert.Equal(150.0, Stored("Data1")[1]);
+            Assert.Equal(Enumerable.Repeat("Record updated.", 5), Messages);
+            Assert.Equal(new[] { 99.55, 120, 14.49, 6, 79.71 }, Stored("Data").Select(d => Math.Round(Convert.ToDouble(d), 2)));
+            Assert.Equal(75.0, Stored("Data1")[1]);
 
             Exec("update unitMaster set category2 = 'mmhg'");
             Edit("BP", "120", "80");

@@ -116,6 +116,26 @@ namespace DalnoLio.Tests
         }
 
         [Fact]
+        public void TriglycerideConvertsToMmolByItsOwnFactor()
+        {
+            Exec("update unitMaster set category1 = 'mmol'");
+            AddReading("Boris", "Cholesterol", "Total", Day1.AddHours(7), 193.35);
+            AddReading("Boris", "Cholesterol", "Triglyceride", Day1.AddHours(8), 177.14);
+            Start();
+
+            Show("btnList", "Cholesterol", "Triglyceride");
+            Assert.Equal(2.0, Grid[5, 0].Value);
+            Assert.Equal(Yellow, Grid[5, 0].Style.BackColor);
+
+            Show("btnList", "Cholesterol", "All");
+            Assert.Equal(new object[] { 2.0, 5.0 }, Grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[5].Value));
+            Assert.Equal(new[] { Green, Green }, Grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[5].Style.BackColor));
+
+            Show("btnLine", "Cholesterol", "Triglyceride");
+            Assert.Equal(2.0, Get<Chart>("chMeter").Series[0].Points[0].YValues[0]);
+        }
+
+        [Fact]
         public void ModeMatchesAsAPrefixAndAllMatchesEvery()
         {
             AddReading("Boris", "Glucose", "Before Meal", Day1.AddHours(8), 90);
