@@ -29,7 +29,7 @@ namespace DalnoLio
             this.btnSync = new System.Windows.Forms.Button();
             this.btnUnit = new System.Windows.Forms.Button();
             this.btnTrouble = new System.Windows.Forms.Button();
-            this.btnPrint = new System.Windows.Forms.Button();
+            this.btnHelp = new System.Windows.Forms.Button();
             this.btnMinimize = new System.Windows.Forms.Button();
             this.btnMaximize = new System.Windows.Forms.Button();
             this.btnExit = new System.Windows.Forms.Button();
@@ -171,11 +171,11 @@ namespace DalnoLio
             this.btnTrouble.Name = "btnTrouble";
             this.btnTrouble.Size = new System.Drawing.Size(110, 35);
             this.btnTrouble.Text = "Troubleshooting";
-            this.btnPrint.Location = new System.Drawing.Point(1070, 5);
-            this.btnPrint.Name = "btnPrint";
-            this.btnPrint.Size = new System.Drawing.Size(60, 35);
-            this.btnPrint.Text = "Help";
-            this.btnPrint.Click += new System.EventHandler(this.btnPrint_Click);
+            this.btnHelp.Location = new System.Drawing.Point(1070, 5);
+            this.btnHelp.Name = "btnHelp";
+            this.btnHelp.Size = new System.Drawing.Size(60, 35);
+            this.btnHelp.Text = "Help";
+            this.btnHelp.Click += new System.EventHandler(this.btnHelp_Click);
             this.btnMinimize.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
             this.btnMinimize.Location = new System.Drawing.Point(1140, 5);
             this.btnMinimize.Name = "btnMinimize";
@@ -621,7 +621,7 @@ namespace DalnoLio
             this.Controls.Add(this.btnSync);
             this.Controls.Add(this.btnUnit);
             this.Controls.Add(this.btnTrouble);
-            this.Controls.Add(this.btnPrint);
+            this.Controls.Add(this.btnHelp);
             this.Controls.Add(this.btnMinimize);
             this.Controls.Add(this.btnMaximize);
             this.Controls.Add(this.btnExit);
@@ -664,7 +664,7 @@ namespace DalnoLio
         private System.Windows.Forms.Button btnSync;
         private System.Windows.Forms.Button btnUnit;
         private System.Windows.Forms.Button btnTrouble;
-        private System.Windows.Forms.Button btnPrint;
+        private System.Windows.Forms.Button btnHelp;
         private System.Windows.Forms.Button btnMinimize;
         private System.Windows.Forms.Button btnMaximize;
         private System.Windows.Forms.Button btnExit;

@@ -281,7 +281,7 @@ namespace DalnoLio
                                     Double dbResult1 = Convert.ToDouble(strResult);
                                     // Only the exact strings "Male" and "FeMale" pick a range. Any
                                     // other value leaves the marker in the series' default colour.
-                                    if(strUType=="Male")
+                                    if(strUSex=="Male")
                                     {
                                         // Men: 13.5 to 16.5 inclusive is in range, and anything on
                                         // either side gets the borderline colour.
@@ -302,7 +302,7 @@ namespace DalnoLio
                                         }
 
                                     }
-                                    if (strUType == "FeMale")
+                                    if (strUSex == "FeMale")
                                     {
                                         // Women: 12.1 to 15.1 inclusive is in range, and anything
                                         // on either side gets the borderline colour.
@@ -391,7 +391,7 @@ namespace DalnoLio
                                     // men and 2 to 6 for women, inclusive, with the borderline
                                     // colour on either side.
                                     Double dbResult1 = Convert.ToDouble(strResult);
-                                    if (strUType == "Male")
+                                    if (strUSex == "Male")
                                     {
                                         if (dbResult1 <3)
                                         {
@@ -410,7 +410,7 @@ namespace DalnoLio
                                         }
 
                                     }
-                                    if (strUType == "FeMale")
+                                    if (strUSex == "FeMale")
                                     {
                                         if (dbResult1 < 2)
                                         {
@@ -544,7 +544,7 @@ namespace DalnoLio
                                         string strResult = ds1.Tables[0].Rows[i]["Result"].ToString();
                                     
                                         Double dbResult1 = Convert.ToDouble(strResult);
-                                        if (strUType == "Male")
+                                        if (strUSex == "Male")
                                         {
                                             // For HDL, higher is better. For men, under 40 gets
                                             // the most severe colour, 40 to 59 is borderline and
@@ -566,7 +566,7 @@ namespace DalnoLio
                                             }
 
                                         }
-                                        if (strUType == "FeMale")
+                                        if (strUSex == "FeMale")
                                         {
                                             // The under-50 test runs first, so the next branch
                                             // only ever sees values from 50 to under 60.

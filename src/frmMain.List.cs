@@ -21,7 +21,7 @@ namespace DalnoLio
     {
         string stdsql = "";
         string uglu = "";
-        string uchol = "";
+        string ubp = "";
         // Only the first unitMaster row is read. category1 chooses mg or mmol for the single-value
         // types, and category2 chooses mmHg or kPa for BP. With no rows, both stay empty and none
         // of the unit branches below match.
@@ -32,7 +32,7 @@ namespace DalnoLio
         if (ds4.Tables[0].Rows.Count > 0)
         {
             uglu = ds4.Tables[0].Rows[0]["category1"].ToString();
-            uchol = ds4.Tables[0].Rows[0]["category2"].ToString();
+            ubp = ds4.Tables[0].Rows[0]["category2"].ToString();
         }
 
         string strDay = "";
@@ -139,12 +139,12 @@ namespace DalnoLio
             // through this property.
             Col7.DataPropertyName = "MeterValue";
             // Only "kpa" and "mmhg" set headers. Any other stored unit leaves both headers empty.
-            if (uchol == "kpa")
+            if (ubp == "kpa")
             {
                 Col6.HeaderText = "SBP (kPa)";
                 Col7.HeaderText = "DBP (kPa)";
             }
-            if (uchol == "mmhg")
+            if (ubp == "mmhg")
             {
                 Col6.HeaderText = "SBP (mmHg)";
                 Col7.HeaderText = "DBP (mmHg)";
@@ -253,14 +253,14 @@ namespace DalnoLio
                         dgMeterData[1, i].Value = ds.Tables[0].Rows[i]["DateValue"].ToString();
                         dgMeterData[2, i].Value = ds.Tables[0].Rows[i]["TimeValue"].ToString();
                         dgMeterData[3, i].Value = ds.Tables[0].Rows[i]["Category"].ToString();
-                        if (uchol == "mmhg")
+                        if (ubp == "mmhg")
                         {
                             // Readings are stored in mmHg. kPa is mmHg / 7.5, so 120 is shown as
                             // 16.
                             dgMeterData[4, i].Value = Math.Round(Convert.ToDouble(ds.Tables[0].Rows[i]["Data"].ToString()), 1);
                             dgMeterData[5, i].Value = Math.Round(Convert.ToDouble(ds.Tables[0].Rows[i]["Data1"].ToString()), 1);
                         }
-                        if (uchol == "kpa")
+                        if (ubp == "kpa")
                         {
                             dgMeterData[4, i].Value = Math.Round(Convert.ToDouble(ds.Tables[0].Rows[i]["Data"].ToString()) / 7.5, 2);
                             dgMeterData[5, i].Value = Math.Round(Convert.ToDouble(ds.Tables[0].Rows[i]["Data1"].ToString()) / 7.5, 2);
@@ -288,12 +288,12 @@ namespace DalnoLio
                     string val2 = row1.Cells[5].Value.ToString();
                     double val12 = 0;
                     double val22 = 0;
-                    if (uchol == "mmhg")
+                    if (ubp == "mmhg")
                     {
                         val12 = Convert.ToDouble(val1);
                         val22 = Convert.ToDouble(val2);
                     }
-                    if (uchol == "kpa")
+                    if (ubp == "kpa")
                     {
                         val12 = Convert.ToDouble(val1) * 7.5;
                         val22 = Convert.ToDouble(val2) * 7.5;
@@ -626,9 +626,9 @@ namespace DalnoLio
                             {
                                 row1.DefaultCellStyle.BackColor = Color.LightCyan;
                             }
-                            // strUType must be exactly "Male" or "FeMale". Any other value leaves
+                            // strUSex must be exactly "Male" or "FeMale". Any other value leaves
                             // the reading cell uncoloured.
-                            if (strUType == "Male")
+                            if (strUSex == "Male")
                             {
                                 if (val12 < 40)
                                 {
@@ -643,7 +643,7 @@ namespace DalnoLio
                                     row1.Cells[5].Style.BackColor = Color.FromArgb(154, 205, 50);
                                 }
                             }
-                            if (strUType == "FeMale")
+                            if (strUSex == "FeMale")
                             {
                                 if (val12 < 50)
                                 {
@@ -876,7 +876,7 @@ namespace DalnoLio
                         }
                         // Values outside the normal range get 238,221,130 whether they are too low
                         // or too high.
-                        if (strUType == "Male")
+                        if (strUSex == "Male")
                         {
                             if (val12 < 3)
                             {
@@ -891,7 +891,7 @@ namespace DalnoLio
                                 row1.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
                             }
                         }
-                        if (strUType == "FeMale")
+                        if (strUSex == "FeMale")
                         {
                             if (val12 < 2)
                             {
@@ -935,7 +935,7 @@ namespace DalnoLio
                         {
                             row1.DefaultCellStyle.BackColor = Color.LightCyan;
                         }
-                        if (strUType == "Male")
+                        if (strUSex == "Male")
                         {
                             if (val12 < 13.5)
                             {
@@ -950,7 +950,7 @@ namespace DalnoLio
                                 row1.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
                             }
                         }
-                        if (strUType == "FeMale")
+                        if (strUSex == "FeMale")
                         {
                             if (val12 < 12.1)
                             {

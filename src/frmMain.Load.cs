@@ -19,19 +19,19 @@ namespace DalnoLio
         }
 
         /// <summary>
-        /// Runs the view that strType names, after strUType is set to the sex that userMaster
+        /// Runs the view that strType names, after strUSex is set to the sex that userMaster
         /// holds for the chosen user, which picks the HDL, uric acid and hemoglobin ranges.
         /// </summary>
         private void funDisplayRecord()
         {
-            strUType = "";
+            strUSex = "";
             DataSet dsSex = new DataSet();
             OleDbDataAdapter daSex = new OleDbDataAdapter("select userSex from userMaster where userName = ?", connAccess);
             daSex.SelectCommand.Parameters.AddWithValue("@UserName", cmbUser.Text);
             daSex.Fill(dsSex);
             if (dsSex.Tables[0].Rows.Count > 0)
             {
-                strUType = dsSex.Tables[0].Rows[0]["userSex"].ToString();
+                strUSex = dsSex.Tables[0].Rows[0]["userSex"].ToString();
             }
             if (strType == "List")
             {
@@ -222,7 +222,7 @@ namespace DalnoLio
                 ToolTip1.SetToolTip(this.btnPie, "To view a graph of your results, simply click on the \"Pie Chart\" icon. \nSelect category, mode, and duration. Click \"Submit\" to produce your pie chart.");
                 ToolTip1.SetToolTip(this.btnList, "To view a list of your results, simply click on the \"List\" icon. \nSelect category, mode, and duration. Click \"Submit\" to produce your list.");
                 ToolTip1.SetToolTip(this.btnManual, "To manually add a result, just click on the Add Result menu. Enter the category, mode, date, time, unit and the result. \nClick \"Add Record\" to save the result.");
-                ToolTip1.SetToolTip(this.btnPrint, "Help");
+                ToolTip1.SetToolTip(this.btnHelp, "Help");
                 ToolTip1.SetToolTip(this.btnSync, "To sync results from your meter, click on the \"Sync\" icon. \nSelect the COM Port to which your meter is attached. \nSelect the category you would like to sync. \nPress the sync button.\nOnce the results have loaded, you can choose the user, and choose a subcategory for each result. Finally, \npress \"sync\" to save the results to your software.");
                 ToolTip1.SetToolTip(this.btnTrouble, "Troubleshooting");
                 ToolTip1.SetToolTip(this.btnUnit, "Unit");
@@ -256,11 +256,10 @@ namespace DalnoLio
 
                 txtDTo.Value = newDate;
                 dtpUDOB.Value = newDate;
-                int iOneYear = 18;
-                // The default range starts 18 months back, whatever the variable name says.
-                // AddMonths clamps the day, so from the 31st of August it lands on the 28th or
-                // 29th of February of the previous year.
-                DateTime newDate1 = newDate.AddMonths(-iOneYear);
+                int iMonths = 18;
+                // The default range starts 18 months back. AddMonths clamps the day, so from the
+                // 31st of August it lands on the 28th or 29th of February of the previous year.
+                DateTime newDate1 = newDate.AddMonths(-iMonths);
                 string cYear1 = newDate1.Year.ToString();
 
                 DateTime newDate2 = new DateTime(Convert.ToInt32(cYear1), Convert.ToInt32(newDate1.Month.ToString()), Convert.ToInt32(newDate1.Day.ToString()));
@@ -268,7 +267,7 @@ namespace DalnoLio
                 txtDFrom.Value = newDate2;
 
                 cmbUType.Text = "mg/dL";
-                strUType = "";
+                strUSex = "";
 
                 lblLimit.Text = "";
 

@@ -319,11 +319,11 @@ namespace DalnoLio
                         {
                             string strOldV = dsRecord.Tables[0].Rows[i]["Data"].ToString();
                             double strV = Convert.ToDouble(strOldV);
-                            // The band limits depend on strUType, which must be exactly "Male" or
+                            // The band limits depend on strUSex, which must be exactly "Male" or
                             // "FeMale". A reading outside the normal range counts as Moderate
                             // whether it is low or high. The normal range is 13.5 to 16.5 for
                             // "Male" and 12.1 to 15.1 for "FeMale".
-                            if (strUType == "Male")
+                            if (strUSex == "Male")
                             {
                                 if (strV < 13.5)
                                 {
@@ -338,7 +338,7 @@ namespace DalnoLio
                                     sum++;
                                 }
                             }
-                            if (strUType == "FeMale")
+                            if (strUSex == "FeMale")
                             {
                                 if (strV < 12.1)
                                 {
@@ -412,7 +412,7 @@ namespace DalnoLio
                             double strV = Convert.ToDouble(strOldV);
                             // As with hemoglobin, both low and high readings count as Moderate.
                             // The normal range is 3 to 7.2 for "Male" and 2 to 6 for "FeMale".
-                            if (strUType == "Male")
+                            if (strUSex == "Male")
                             {
                                 if (strV < 3)
                                 {
@@ -427,7 +427,7 @@ namespace DalnoLio
                                     sum++;
                                 }
                             }
-                            if (strUType == "FeMale")
+                            if (strUSex == "FeMale")
                             {
                                 if (strV < 2)
                                 {
@@ -622,7 +622,7 @@ namespace DalnoLio
                             {
                                 string strOldV = dsRecord.Tables[0].Rows[i]["Data"].ToString();
                                 double strV = Convert.ToDouble(strOldV);
-                                if (strUType == "Male")
+                                if (strUSex == "Male")
                                 {
                                     if (strV < 40)
                                     {
@@ -637,7 +637,7 @@ namespace DalnoLio
                                         sum1++;
                                     }
                                 }
-                                if (strUType == "FeMale")
+                                if (strUSex == "FeMale")
                                 {
                                     if (strV < 50)
                                     {

@@ -509,7 +509,7 @@ namespace DalnoLio
             }
         }
 
-        private void btnPrint_Click(object sender, EventArgs e)
+        private void btnHelp_Click(object sender, EventArgs e)
         {
             this.pbSType.Visible = false;
             try

@@ -14,7 +14,7 @@ namespace DalnoLio
         /// Set to "List", "Line" or "Pie" by the view buttons. It defaults to "List" at load.
         /// </summary>
         string strType = "";
-        string strUType = "";
+        string strUSex = "";
         ToolTip ToolTip1 = new ToolTip();
 
         //Family

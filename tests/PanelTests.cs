@@ -141,7 +141,7 @@ namespace DalnoLio.Tests
         {
             Start();
 
-            Click("btnPrint");
+            Click("btnHelp");
 
             Assert.True(Get<Panel>("pnlHelpNew").Visible);
             Assert.False(Get<Panel>("pnlLChart").Visible);
