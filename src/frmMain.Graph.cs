@@ -24,13 +24,13 @@ namespace DalnoLio
             // comparisons are case sensitive, and an empty table leaves both strings empty so no
             // unit branch matches.
             strSql = "select category1,category2,userWeight,userHeight from unitMaster";
-            DataSet ChckP = new DataSet();
-            OleDbDataAdapter oDAD = new OleDbDataAdapter(strSql, connAccess);
-            oDAD.Fill(ChckP);
-            if (ChckP.Tables[0].Rows.Count > 0)
+            DataSet dsUnit = new DataSet();
+            OleDbDataAdapter daUnit = new OleDbDataAdapter(strSql, connAccess);
+            daUnit.Fill(dsUnit);
+            if (dsUnit.Tables[0].Rows.Count > 0)
             {
-                strCategory1 = ChckP.Tables[0].Rows[0]["category1"].ToString();
-                strCategory2 = ChckP.Tables[0].Rows[0]["category2"].ToString();
+                strCategory1 = dsUnit.Tables[0].Rows[0]["category1"].ToString();
+                strCategory2 = dsUnit.Tables[0].Rows[0]["category2"].ToString();
             }
             
                 string strDay = "", strMonth = "", strYear = "", strSDate = "", strDay1 = "", strMonth1 = "", strYear1 = "", strEDate = "";
@@ -89,21 +89,21 @@ namespace DalnoLio
                         // One row per distinct MeterDate, with Data and Data1 averaged over the
                         // readings that share it. DateValue is day first and serves only as the X
                         // label text.
-                        string QStr1 = "SELECT AVG(Data) as  Result,AVG(Data1) as Result1,Format(MeterDate,'DD/MM/YYYY') as DateValue FROM MeterMaster ";
-                        QStr1 = QStr1 + " WHERE Category = ? AND ";
-                        QStr1 = QStr1 + " Mode like ? AND ";
-                        QStr1 = QStr1 + " UserName = ? AND ";
+                        string strQuery = "SELECT AVG(Data) as  Result,AVG(Data1) as Result1,Format(MeterDate,'DD/MM/YYYY') as DateValue FROM MeterMaster ";
+                        strQuery = strQuery + " WHERE Category = ? AND ";
+                        strQuery = strQuery + " Mode like ? AND ";
+                        strQuery = strQuery + " UserName = ? AND ";
                         // The bounds carry no time of day, so the range runs from midnight of the
                         // start date to midnight of the end date. BETWEEN includes both ends.
-                        QStr1 = QStr1 + " MeterDate BETWEEN #" + strSDate + "# and #" + strEDate + "# ";
+                        strQuery = strQuery + " MeterDate BETWEEN #" + strSDate + "# and #" + strEDate + "# ";
                         // Sorting on MeterDate rather than on the DateValue text keeps the points
                         // in time order. The text is day first, so sorting on it would put the 1st
                         // of every month together.
-                        QStr1 = QStr1 + " group by MeterDate ORDER BY MeterDate asc;";
+                        strQuery = strQuery + " group by MeterDate ORDER BY MeterDate asc;";
                         DataSet ds1 = new DataSet();
-                        OleDbDataAdapter da = new OleDbDataAdapter(QStr1, connAccess);
+                        OleDbDataAdapter da = new OleDbDataAdapter(strQuery, connAccess);
                         // OleDb ignores the parameter names and binds by position, so these three
-                        // calls must stay in the same order as the ? marks in QStr1: Category,
+                        // calls must stay in the same order as the ? marks in strQuery: Category,
                         // then Mode, then UserName.
                         da.SelectCommand.Parameters.AddWithValue("@Category", cmbMType.Text);
                         da.SelectCommand.Parameters.AddWithValue("@Mode", strVType + "%");

@@ -26,13 +26,13 @@ namespace DalnoLio
         // types, and category2 chooses mmHg or kPa for BP. With no rows, both stay empty and none
         // of the unit branches below match.
         stdsql = "select category1,category2,userWeight,userHeight from unitMaster";
-        DataSet ds4 = new DataSet();
-        OleDbDataAdapter da4 = new OleDbDataAdapter(stdsql, connAccess);
-        da4.Fill(ds4);
-        if (ds4.Tables[0].Rows.Count > 0)
+        DataSet dsUnit = new DataSet();
+        OleDbDataAdapter daUnit = new OleDbDataAdapter(stdsql, connAccess);
+        daUnit.Fill(dsUnit);
+        if (dsUnit.Tables[0].Rows.Count > 0)
         {
-            uglu = ds4.Tables[0].Rows[0]["category1"].ToString();
-            ubp = ds4.Tables[0].Rows[0]["category2"].ToString();
+            uglu = dsUnit.Tables[0].Rows[0]["category1"].ToString();
+            ubp = dsUnit.Tables[0].Rows[0]["category2"].ToString();
         }
 
         string strDay = "";
@@ -283,44 +283,44 @@ namespace DalnoLio
                     // Colours are worked out from the values already shown in the grid. kPa is
                     // multiplied back to mmHg so the bands stay in mmHg, but rounding makes this
                     // approximate: 121 mmHg is shown as 16.13 kPa and compared as 120.975.
-                    string strSatus12 = row1.Cells[7].Value.ToString();
-                    string val1 = row1.Cells[4].Value.ToString();
-                    string val2 = row1.Cells[5].Value.ToString();
-                    double val12 = 0;
-                    double val22 = 0;
+                    string strEntryType = row1.Cells[7].Value.ToString();
+                    string strValue = row1.Cells[4].Value.ToString();
+                    string strValue1 = row1.Cells[5].Value.ToString();
+                    double dblValue = 0;
+                    double dblValue1 = 0;
                     if (ubp == "mmhg")
                     {
-                        val12 = Convert.ToDouble(val1);
-                        val22 = Convert.ToDouble(val2);
+                        dblValue = Convert.ToDouble(strValue);
+                        dblValue1 = Convert.ToDouble(strValue1);
                     }
                     if (ubp == "kpa")
                     {
-                        val12 = Convert.ToDouble(val1) * 7.5;
-                        val22 = Convert.ToDouble(val2) * 7.5;
+                        dblValue = Convert.ToDouble(strValue) * 7.5;
+                        dblValue1 = Convert.ToDouble(strValue1) * 7.5;
                     }
                     // Manual entries tint the whole row through DefaultCellStyle. The per-cell
                     // colours set next take precedence on the value cells, so the tint only shows
                     // on the other columns.
-                    if (strSatus12 == "Manual")
+                    if (strEntryType == "Manual")
                     {
                         row1.DefaultCellStyle.BackColor = Color.LightCyan;
                     }
                     // The bands are tested from most severe down, and the first match wins. Green
                     // needs both values in range. For example, 125/85 misses every earlier band
                     // and falls through to 238,221,130.
-                    if (val12 >= 180 || val22 >= 100)
+                    if (dblValue >= 180 || dblValue1 >= 100)
                     {
                         // In this scheme 255,127,80 marks the top band, 255,165,0 the next band,
                         // 154,205,50 the normal range and 238,221,130 everything else.
                         row1.Cells[4].Style.BackColor = Color.FromArgb(255, 127, 80);
                         row1.Cells[5].Style.BackColor = Color.FromArgb(255, 127, 80);
                     }
-                    else if (val12 >= 130 || val22 >= 90)
+                    else if (dblValue >= 130 || dblValue1 >= 90)
                     {
                         row1.Cells[4].Style.BackColor = Color.FromArgb(255, 165, 0);
                         row1.Cells[5].Style.BackColor = Color.FromArgb(255, 165, 0);
                     }
-                    else if (val12 >= 90 && val12 < 120 && val22 >= 60 && val22 < 80)
+                    else if (dblValue >= 90 && dblValue < 120 && dblValue1 >= 60 && dblValue1 < 80)
                     {
                         row1.Cells[4].Style.BackColor = Color.FromArgb(154, 205, 50);
                         row1.Cells[5].Style.BackColor = Color.FromArgb(154, 205, 50);
@@ -565,37 +565,37 @@ namespace DalnoLio
                     {
                         foreach (DataGridViewRow row1 in dgMeterData.Rows)
                         {
-                            string strSatus12 = row1.Cells[7].Value.ToString();
-                            string val1 = row1.Cells[5].Value.ToString();
-                            double val12 = 0;
+                            string strEntryType = row1.Cells[7].Value.ToString();
+                            string strValue = row1.Cells[5].Value.ToString();
+                            double dblValue = 0;
                             if (uglu == "mg")
                             {
-                                val12 = Convert.ToDouble(val1);
+                                dblValue = Convert.ToDouble(strValue);
                             }
                             if (uglu == "mmol")
                             {
                                 // The displayed mmol/L value is turned back into mg/dL, by the
                                 // factor of the row's mode, before it is compared with the bands.
                                 // For example, 180 shows as 4.65 and is compared as 179.82.
-                                val12 = Convert.ToDouble(val1) * (row1.Cells[4].Value.ToString() == "Triglyceride" ? 88.57 : 38.67);
+                                dblValue = Convert.ToDouble(strValue) * (row1.Cells[4].Value.ToString() == "Triglyceride" ? 88.57 : 38.67);
                             }
-                            if (strSatus12 == "Manual")
+                            if (strEntryType == "Manual")
                             {
                                 row1.DefaultCellStyle.BackColor = Color.LightCyan;
                             }
-                            if (val12 < 160)
+                            if (dblValue < 160)
                             {
                                 row1.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
                             }
-                            else if (val12 >= 160 && val12 < 200)
+                            else if (dblValue >= 160 && dblValue < 200)
                             {
                                 row1.Cells[5].Style.BackColor = Color.FromArgb(154, 205, 50);
                             }
-                            else if (val12 >= 200 && val12 < 240)
+                            else if (dblValue >= 200 && dblValue < 240)
                             {
                                 row1.Cells[5].Style.BackColor = Color.FromArgb(255, 165, 0);
                             }
-                            else if (val12 >= 240)
+                            else if (dblValue >= 240)
                             {
                                 row1.Cells[5].Style.BackColor = Color.FromArgb(255, 127, 80);
                             }
@@ -611,18 +611,18 @@ namespace DalnoLio
                     {
                         foreach (DataGridViewRow row1 in dgMeterData.Rows)
                         {
-                            string strSatus12 = row1.Cells[7].Value.ToString();
-                            string val1 = row1.Cells[5].Value.ToString();
-                            double val12 = 0;
+                            string strEntryType = row1.Cells[7].Value.ToString();
+                            string strValue = row1.Cells[5].Value.ToString();
+                            double dblValue = 0;
                             if (uglu == "mg")
                             {
-                                val12 = Convert.ToDouble(val1);
+                                dblValue = Convert.ToDouble(strValue);
                             }
                             if (uglu == "mmol")
                             {
-                                val12 = Convert.ToDouble(val1) * 38.67;
+                                dblValue = Convert.ToDouble(strValue) * 38.67;
                             }
-                            if (strSatus12 == "Manual")
+                            if (strEntryType == "Manual")
                             {
                                 row1.DefaultCellStyle.BackColor = Color.LightCyan;
                             }
@@ -630,30 +630,30 @@ namespace DalnoLio
                             // the reading cell uncoloured.
                             if (strUSex == "Male")
                             {
-                                if (val12 < 40)
+                                if (dblValue < 40)
                                 {
                                     row1.Cells[5].Style.BackColor = Color.FromArgb(255, 127, 80);
                                 }
-                                else if (val12 >= 40 && val12 < 60)
+                                else if (dblValue >= 40 && dblValue < 60)
                                 {
                                     row1.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
                                 }
-                                else if (val12 >= 60)
+                                else if (dblValue >= 60)
                                 {
                                     row1.Cells[5].Style.BackColor = Color.FromArgb(154, 205, 50);
                                 }
                             }
                             if (strUSex == "FeMale")
                             {
-                                if (val12 < 50)
+                                if (dblValue < 50)
                                 {
                                     row1.Cells[5].Style.BackColor = Color.FromArgb(255, 127, 80);
                                 }
-                                else if (val12 >= 40 && val12 < 60)
+                                else if (dblValue >= 40 && dblValue < 60)
                                 {
                                     row1.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
                                 }
-                                if (val12 >= 60)
+                                if (dblValue >= 60)
                                 {
                                     row1.Cells[5].Style.BackColor = Color.FromArgb(154, 205, 50);
                                 }
@@ -671,38 +671,38 @@ namespace DalnoLio
                     {
                         foreach (DataGridViewRow row1 in dgMeterData.Rows)
                         {
-                            string strSatus12 = row1.Cells[7].Value.ToString();
-                            string val1 = row1.Cells[5].Value.ToString();
-                            double val12 = 0;
+                            string strEntryType = row1.Cells[7].Value.ToString();
+                            string strValue = row1.Cells[5].Value.ToString();
+                            double dblValue = 0;
                             if (uglu == "mg")
                             {
-                                val12 = Convert.ToDouble(val1);
+                                dblValue = Convert.ToDouble(strValue);
                             }
                             if (uglu == "mmol")
                             {
-                                val12 = Convert.ToDouble(val1) * 38.67;
+                                dblValue = Convert.ToDouble(strValue) * 38.67;
                             }
-                            if (strSatus12 == "Manual")
+                            if (strEntryType == "Manual")
                             {
                                 row1.DefaultCellStyle.BackColor = Color.LightCyan;
                             }
-                            if (val12 < 100)
+                            if (dblValue < 100)
                             {
                                 row1.Cells[5].Style.BackColor = Color.FromArgb(154, 205, 50);
                             }
-                            else if (val12 >= 100 && val12 < 130)
+                            else if (dblValue >= 100 && dblValue < 130)
                             {
                                 row1.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
                             }
-                            else if (val12 >= 130 && val12 < 160)
+                            else if (dblValue >= 130 && dblValue < 160)
                             {
                                 row1.Cells[5].Style.BackColor = Color.FromArgb(255, 165, 0);
                             }
-                            else if (val12 >= 160 && val12 < 200)
+                            else if (dblValue >= 160 && dblValue < 200)
                             {
                                 row1.Cells[5].Style.BackColor = Color.FromArgb(255, 127, 80);
                             }
-                            else if (val12 >= 200)
+                            else if (dblValue >= 200)
                             {
                                 row1.Cells[5].Style.BackColor = Color.FromArgb(255, 127, 80);
                             }
@@ -719,34 +719,34 @@ namespace DalnoLio
                     {
                         foreach (DataGridViewRow row1 in dgMeterData.Rows)
                         {
-                            string strSatus12 = row1.Cells[7].Value.ToString();
-                            string val1 = row1.Cells[5].Value.ToString();
-                            double val12 = 0;
+                            string strEntryType = row1.Cells[7].Value.ToString();
+                            string strValue = row1.Cells[5].Value.ToString();
+                            double dblValue = 0;
                             if (uglu == "mg")
                             {
-                                val12 = Convert.ToDouble(val1);
+                                dblValue = Convert.ToDouble(strValue);
                             }
                             if (uglu == "mmol")
                             {
-                                val12 = Convert.ToDouble(val1) * 88.57;
+                                dblValue = Convert.ToDouble(strValue) * 88.57;
                             }
-                            if (strSatus12 == "Manual")
+                            if (strEntryType == "Manual")
                             {
                                 row1.DefaultCellStyle.BackColor = Color.LightCyan;
                             }
-                            if (val12 < 150)
+                            if (dblValue < 150)
                             {
                                 row1.Cells[5].Style.BackColor = Color.FromArgb(154, 205, 50);
                             }
-                            else if (val12 >= 150 && val12 < 200)
+                            else if (dblValue >= 150 && dblValue < 200)
                             {
                                 row1.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
                             }
-                            else if (val12 >= 200 && val12 < 500)
+                            else if (dblValue >= 200 && dblValue < 500)
                             {
                                 row1.Cells[5].Style.BackColor = Color.FromArgb(255, 165, 0);
                             }
-                            else if (val12 >= 500)
+                            else if (dblValue >= 500)
                             {
                                 row1.Cells[5].Style.BackColor = Color.FromArgb(255, 127, 80);
                             }
@@ -763,38 +763,38 @@ namespace DalnoLio
                 {
                     foreach (DataGridViewRow row1 in dgMeterData.Rows)
                     {
-                        string strSatus12 = row1.Cells[7].Value.ToString();
-                        string val1 = row1.Cells[5].Value.ToString();
-                        double val12 = 0;
+                        string strEntryType = row1.Cells[7].Value.ToString();
+                        string strValue = row1.Cells[5].Value.ToString();
+                        double dblValue = 0;
                         if (uglu == "mg")
                         {
-                            val12 = Convert.ToDouble(val1);
+                            dblValue = Convert.ToDouble(strValue);
                         }
                         if (uglu == "mmol")
                         {
-                            val12 = Convert.ToDouble(val1) * 18.1;
+                            dblValue = Convert.ToDouble(strValue) * 18.1;
                         }
-                        if (strSatus12 == "Manual")
+                        if (strEntryType == "Manual")
                         {
                             row1.DefaultCellStyle.BackColor = Color.LightCyan;
                         }
                         // The two low bands are set for every mode first. The mode checks below
                         // only touch values of 70 and up, so they never overwrite these.
-                        if (val12 < 50)
+                        if (dblValue < 50)
                         {
                             row1.Cells[5].Style.BackColor = Color.FromArgb(255, 127, 80);
                         }
-                        else if (val12 < 70)
+                        else if (dblValue < 70)
                         {
                             row1.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
                         }
                         if (cmbVType.Text == "Before Meal")
                         {
-                            if (val12 >= 70 && val12 <= 99)
+                            if (dblValue >= 70 && dblValue <= 99)
                             {
                                 row1.Cells[5].Style.BackColor = Color.FromArgb(154, 205, 50);
                             }
-                            else if (val12 > 99)
+                            else if (dblValue > 99)
                             {
                                 row1.Cells[5].Style.BackColor = Color.FromArgb(255, 127, 80);
                             }
@@ -803,11 +803,11 @@ namespace DalnoLio
                         // readings. Any mode not named here leaves values of 70 and up uncoloured.
                         if (cmbVType.Text == "After Breakfast" || cmbVType.Text == "After Lunch" || cmbVType.Text == "After Dinner" || cmbVType.Text == "All")
                         {
-                            if (val12 >= 70 && val12 <= 140)
+                            if (dblValue >= 70 && dblValue <= 140)
                             {
                                 row1.Cells[5].Style.BackColor = Color.FromArgb(154, 205, 50);
                             }
-                            else if (val12 > 140)
+                            else if (dblValue > 140)
                             {
                                 row1.Cells[5].Style.BackColor = Color.FromArgb(255, 127, 80);
                             }
@@ -824,24 +824,24 @@ namespace DalnoLio
                 {
                     foreach (DataGridViewRow row1 in dgMeterData.Rows)
                     {
-                        string strSatus12 = row1.Cells[7].Value.ToString();
-                        string val1 = row1.Cells[5].Value.ToString();
+                        string strEntryType = row1.Cells[7].Value.ToString();
+                        string strValue = row1.Cells[5].Value.ToString();
                         // HbA1c is always a percentage, so no unit conversion is done before the
                         // bands are checked.
-                        double val12 = Convert.ToDouble(val1);
-                        if (strSatus12 == "Manual")
+                        double dblValue = Convert.ToDouble(strValue);
+                        if (strEntryType == "Manual")
                         {
                             row1.DefaultCellStyle.BackColor = Color.LightCyan;
                         }
-                        if (val12 < 5.7)
+                        if (dblValue < 5.7)
                         {
                             row1.Cells[5].Style.BackColor = Color.FromArgb(154, 205, 50);
                         }
-                        else if (val12 >= 5.7 && val12 < 6.5)
+                        else if (dblValue >= 5.7 && dblValue < 6.5)
                         {
                             row1.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
                         }
-                        else if (val12 >= 6.5)
+                        else if (dblValue >= 6.5)
                         {
                             row1.Cells[5].Style.BackColor = Color.FromArgb(255, 127, 80);
                         }
@@ -857,20 +857,20 @@ namespace DalnoLio
                 {
                     foreach (DataGridViewRow row1 in dgMeterData.Rows)
                     {
-                        string strSatus12 = row1.Cells[7].Value.ToString();
-                        string val1 = row1.Cells[5].Value.ToString();
-                        double val12 = 0;
+                        string strEntryType = row1.Cells[7].Value.ToString();
+                        string strValue = row1.Cells[5].Value.ToString();
+                        double dblValue = 0;
                         if (uglu == "mg")
                         {
-                            val12 = Convert.ToDouble(val1);
+                            dblValue = Convert.ToDouble(strValue);
                         }
                         if (uglu == "mmol")
                         {
                             // The displayed umol/L value is divided back to mg/dL, so 357.0 is
                             // compared as 6.0.
-                            val12 = Convert.ToDouble(val1)/59.5;
+                            dblValue = Convert.ToDouble(strValue)/59.5;
                         }
-                        if (strSatus12 == "Manual")
+                        if (strEntryType == "Manual")
                         {
                             row1.DefaultCellStyle.BackColor = Color.LightCyan;
                         }
@@ -878,30 +878,30 @@ namespace DalnoLio
                         // or too high.
                         if (strUSex == "Male")
                         {
-                            if (val12 < 3)
+                            if (dblValue < 3)
                             {
                                 row1.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
                             }
-                            else if (val12 >= 3 && val12 <= 7.2)
+                            else if (dblValue >= 3 && dblValue <= 7.2)
                             {
                                 row1.Cells[5].Style.BackColor = Color.FromArgb(154, 205, 50);
                             }
-                            else if (val12 > 7.2)
+                            else if (dblValue > 7.2)
                             {
                                 row1.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
                             }
                         }
                         if (strUSex == "FeMale")
                         {
-                            if (val12 < 2)
+                            if (dblValue < 2)
                             {
                                 row1.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
                             }
-                            else if (val12 >= 2 && val12 <= 6)
+                            else if (dblValue >= 2 && dblValue <= 6)
                             {
                                 row1.Cells[5].Style.BackColor = Color.FromArgb(154, 205, 50);
                             }
-                            else if (val12 > 6)
+                            else if (dblValue > 6)
                             {
                                 row1.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
                             }
@@ -918,49 +918,49 @@ namespace DalnoLio
                 {
                     foreach (DataGridViewRow row1 in dgMeterData.Rows)
                     {
-                        string strSatus12 = row1.Cells[7].Value.ToString();
-                        string val1 = row1.Cells[5].Value.ToString();
-                        double val12 = 0;
+                        string strEntryType = row1.Cells[7].Value.ToString();
+                        string strValue = row1.Cells[5].Value.ToString();
+                        double dblValue = 0;
                         if (uglu == "mg")
                         {
-                            val12 = Convert.ToDouble(val1);
+                            dblValue = Convert.ToDouble(strValue);
                         }
                         if (uglu == "mmol")
                         {
                             // Dividing by 0.621 undoes the conversion at display time. 8.69 is
                             // compared as about 13.99 g/dL.
-                            val12 = Convert.ToDouble(val1) / 0.621;
+                            dblValue = Convert.ToDouble(strValue) / 0.621;
                         }
-                        if (strSatus12 == "Manual")
+                        if (strEntryType == "Manual")
                         {
                             row1.DefaultCellStyle.BackColor = Color.LightCyan;
                         }
                         if (strUSex == "Male")
                         {
-                            if (val12 < 13.5)
+                            if (dblValue < 13.5)
                             {
                                 row1.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
                             }
-                            else if (val12 >= 13.5 && val12 <= 16.5)
+                            else if (dblValue >= 13.5 && dblValue <= 16.5)
                             {
                                 row1.Cells[5].Style.BackColor = Color.FromArgb(154, 205, 50);
                             }
-                            else if (val12 > 16.5)
+                            else if (dblValue > 16.5)
                             {
                                 row1.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
                             }
                         }
                         if (strUSex == "FeMale")
                         {
-                            if (val12 < 12.1)
+                            if (dblValue < 12.1)
                             {
                                 row1.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
                             }
-                            else if (val12 >= 12.1 && val12 <= 15.1)
+                            else if (dblValue >= 12.1 && dblValue <= 15.1)
                             {
                                 row1.Cells[5].Style.BackColor = Color.FromArgb(154, 205, 50);
                             }
-                            else if (val12 > 15.1)
+                            else if (dblValue > 15.1)
                             {
                                 row1.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
                             }

@@ -122,24 +122,21 @@ namespace DalnoLio
                 strSelect += " ORDER BY MeterDateTime;";
                 DataSet dsRecord = new DataSet();
 
-                OleDbDataAdapter dadapter = new OleDbDataAdapter(strSelect, connAccess);
-                dadapter.SelectCommand.Parameters.AddWithValue("@Category", cmbMType.Text);
-                dadapter.SelectCommand.Parameters.AddWithValue("@Mode", strMode + "%");
-                dadapter.SelectCommand.Parameters.AddWithValue("@UserName", cmbUser.Text);
-                dadapter.Fill(dsRecord);
+                OleDbDataAdapter daRecord = new OleDbDataAdapter(strSelect, connAccess);
+                daRecord.SelectCommand.Parameters.AddWithValue("@Category", cmbMType.Text);
+                daRecord.SelectCommand.Parameters.AddWithValue("@Mode", strMode + "%");
+                daRecord.SelectCommand.Parameters.AddWithValue("@UserName", cmbUser.Text);
+                daRecord.Fill(dsRecord);
                 // Clearing first guarantees that Series[0] below is the series built in this call,
                 // never one left over from an earlier chart.
                 chPie.Series.Clear();
 
-                // Counter roles in this branch: sum0 is Moderate, sum1 is Normal, sum2 is Border
-                // High and sum3 is High. The names of the ans variables do not follow the same
-                // pattern in the other branches.
                 if (cmbMType.Text == "BP")
                 {
-                    float sum3 = 0;
-                    float sum2 = 0;
-                    float sum1 = 0;
-                    float sum0 = 0;
+                    float sumHigh = 0;
+                    float sumBorderHigh = 0;
+                    float sumNormal = 0;
+                    float sumModerate = 0;
                     float total = 0;
                     if (dsRecord.Tables[0].Rows.Count > 0)
                     {
@@ -149,51 +146,51 @@ namespace DalnoLio
                         total = dsRecord.Tables[0].Rows.Count;
                         for (int i = 0; i < dsRecord.Tables[0].Rows.Count; i++)
                         {
-                            string strOldV = dsRecord.Tables[0].Rows[i]["Data"].ToString();
-                            string strOldV1 = dsRecord.Tables[0].Rows[i]["Data1"].ToString();
+                            string strValue = dsRecord.Tables[0].Rows[i]["Data"].ToString();
+                            string strValue1 = dsRecord.Tables[0].Rows[i]["Data1"].ToString();
                             // Data and Data1 are parsed with the current culture. A value that
                             // will not parse throws, and the catch below abandons the whole chart,
                             // not just that row.
-                            double strV = Convert.ToDouble(strOldV);
-                            double strV1 = Convert.ToDouble(strOldV1);
+                            double dblValue = Convert.ToDouble(strValue);
+                            double dblValue1 = Convert.ToDouble(strValue1);
                             // The order of the tests decides the band. High is checked first and
                             // needs only one of the two values over its limit. Border High is
                             // checked next in the same way. Normal needs both values inside their
                             // ranges. Everything else is Moderate. For example, 125/85 fails every
                             // earlier test (125 is not below 120) and lands in Moderate, while
                             // 110/70 is Normal.
-                            if (strV >= 180 || strV1 >= 100)
+                            if (dblValue >= 180 || dblValue1 >= 100)
                             {
-                                sum3++;
+                                sumHigh++;
                             }
-                            else if (strV >= 130 || strV1 >= 90)
+                            else if (dblValue >= 130 || dblValue1 >= 90)
                             {
-                                sum2++;
+                                sumBorderHigh++;
                             }
-                            else if (strV >= 90 && strV < 120 && strV1 >= 60 && strV1 < 80)
+                            else if (dblValue >= 90 && dblValue < 120 && dblValue1 >= 60 && dblValue1 < 80)
                             {
-                                sum1++;
+                                sumNormal++;
                             }
                             else
                             {
-                                sum0++;
+                                sumModerate++;
                             }
                         }
                         // Shares are whole percentages of all fetched rows. For example, 3 rows
                         // out of 7 is 42.857, which rounds to 43. Math.Round rounds halves to
                         // even, so 1 of 8 (12.5) becomes 12. The rounded shares need not add up to
                         // 100.
-                        double ans = (sum0 * 100) / total;
-                        ans = Math.Round(ans);
+                        double ansModerate = (sumModerate * 100) / total;
+                        ansModerate = Math.Round(ansModerate);
 
-                        double ans1 = (sum1 * 100) / total;
-                        ans1 = Math.Round(ans1);
+                        double ansNormal = (sumNormal * 100) / total;
+                        ansNormal = Math.Round(ansNormal);
 
-                        double ans2 = (sum2 * 100) / total;
-                        ans2 = Math.Round(ans2);
+                        double ansBorderHigh = (sumBorderHigh * 100) / total;
+                        ansBorderHigh = Math.Round(ansBorderHigh);
 
-                        double ans3 = (sum3 * 100) / total;
-                        ans3 = Math.Round(ans3);
+                        double ansHigh = (sumHigh * 100) / total;
+                        ansHigh = Math.Round(ansHigh);
 
                         chPie.Series.Add("BP");
                         chPie.Series[0].ChartType = SeriesChartType.Pie;
@@ -202,29 +199,29 @@ namespace DalnoLio
                         // out of 250 is 0.4%, which rounds to 0. Because bands can be skipped, j
                         // tracks the index of the point just added, so the colour lands on the
                         // right slice.
-                        if (ans > 0)
+                        if (ansModerate > 0)
                         {
-                            chPie.Series[0].Points.AddXY("Moderate", ans);
+                            chPie.Series[0].Points.AddXY("Moderate", ansModerate);
                             // Each band label always gets the same colour, whichever reading kind
                             // is charted.
                             chPie.Series[0].Points[j].Color = Color.FromArgb(238, 221, 130);
                             j++;
                         }
-                        if (ans1 > 0)
+                        if (ansNormal > 0)
                         {
-                            chPie.Series[0].Points.AddXY("Normal", ans1);
+                            chPie.Series[0].Points.AddXY("Normal", ansNormal);
                             chPie.Series[0].Points[j].Color = Color.FromArgb(154, 205, 50);
                             j++;
                         }
-                        if (ans2 > 0)
+                        if (ansBorderHigh > 0)
                         {
-                            chPie.Series[0].Points.AddXY("Border High", ans2);
+                            chPie.Series[0].Points.AddXY("Border High", ansBorderHigh);
                             chPie.Series[0].Points[j].Color = Color.FromArgb(255, 165, 0);
                             j++;
                         }
-                        if (ans3 > 0)
+                        if (ansHigh > 0)
                         {
-                            chPie.Series[0].Points.AddXY("High", ans3);
+                            chPie.Series[0].Points.AddXY("High", ansHigh);
                             chPie.Series[0].Points[j].Color = Color.FromArgb(255, 127, 80);
                             j++;
                         }
@@ -235,70 +232,67 @@ namespace DalnoLio
                 // and above as High.
                 if (cmbMType.Text == "HbA1c")
                 {
-                    float sum = 0;
-                    float sum1 = 0;
-                    float sum2 = 0;
-                    float sum3 = 0;
-                    float total2 = 0;
+                    float sumModerate = 0;
+                    float sumNormal = 0;
+                    float sumBorderHigh = 0;
+                    float sumHigh = 0;
+                    float total = 0;
                     if (dsRecord.Tables[0].Rows.Count > 0)
                     {
-                        total2 = dsRecord.Tables[0].Rows.Count;
+                        total = dsRecord.Tables[0].Rows.Count;
                         for (int i = 0; i < dsRecord.Tables[0].Rows.Count; i++)
                         {
-                            string strOldV = dsRecord.Tables[0].Rows[i]["Data"].ToString();
-                            double strV = Convert.ToDouble(strOldV);
-                            if (strV < 5.7)
+                            string strValue = dsRecord.Tables[0].Rows[i]["Data"].ToString();
+                            double dblValue = Convert.ToDouble(strValue);
+                            if (dblValue < 5.7)
                             {
-                                sum1++;
+                                sumNormal++;
                             }
-                            else if (strV >= 5.7 && strV < 6.5)
+                            else if (dblValue >= 5.7 && dblValue < 6.5)
                             {
-                                sum++;
+                                sumModerate++;
                             }
-                            else if (strV >= 6.5)
+                            else if (dblValue >= 6.5)
                             {
-                                sum3++;
+                                sumHigh++;
                             }
                         }
-                        // The share variables are named in reverse here. ans3 comes from sum
-                        // (Moderate), ans2 from sum1 (Normal), ans1 from sum2 (Border High) and
-                        // ans from sum3 (High). The same mapping holds in every branch below.
-                        double ans3 = (sum * 100) / total2;
-                        ans3 = Math.Round(ans3);
+                        double ansModerate = (sumModerate * 100) / total;
+                        ansModerate = Math.Round(ansModerate);
 
-                        double ans2 = (sum1 * 100) / total2;
-                        ans2 = Math.Round(ans2);
+                        double ansNormal = (sumNormal * 100) / total;
+                        ansNormal = Math.Round(ansNormal);
 
-                        double ans1 = (sum2 * 100) / total2;
-                        ans1 = Math.Round(ans1);
+                        double ansBorderHigh = (sumBorderHigh * 100) / total;
+                        ansBorderHigh = Math.Round(ansBorderHigh);
 
-                        double ans = (sum3 * 100) / total2;
-                        ans = Math.Round(ans);
+                        double ansHigh = (sumHigh * 100) / total;
+                        ansHigh = Math.Round(ansHigh);
                         chPie.Series.Add("HbA1c");
                         chPie.Series[0].ChartType = SeriesChartType.Pie;
 
                         int j = 0;
-                        if (ans3 > 0)
+                        if (ansModerate > 0)
                         {
-                            chPie.Series[0].Points.AddXY("Moderate", ans3);
+                            chPie.Series[0].Points.AddXY("Moderate", ansModerate);
                             chPie.Series[0].Points[j].Color = Color.FromArgb(238, 221, 130);
                             j++;
                         }
-                        if (ans2 > 0)
+                        if (ansNormal > 0)
                         {
-                            chPie.Series[0].Points.AddXY("Normal", ans2);
+                            chPie.Series[0].Points.AddXY("Normal", ansNormal);
                             chPie.Series[0].Points[j].Color = Color.FromArgb(154, 205, 50);
                             j++;
                         }
-                        if (ans1 > 0)
+                        if (ansBorderHigh > 0)
                         {
-                            chPie.Series[0].Points.AddXY("Border High", ans1);
+                            chPie.Series[0].Points.AddXY("Border High", ansBorderHigh);
                             chPie.Series[0].Points[j].Color = Color.FromArgb(255, 165, 0);
                             j++;
                         }
-                        if (ans > 0)
+                        if (ansHigh > 0)
                         {
-                            chPie.Series[0].Points.AddXY("High", ans);
+                            chPie.Series[0].Points.AddXY("High", ansHigh);
                             chPie.Series[0].Points[j].Color = Color.FromArgb(255, 127, 80);
                             j++;
                         }
@@ -307,89 +301,89 @@ namespace DalnoLio
 
                 if (cmbMType.Text == "Hemoglobin")
                 {
-                    float sum = 0;
-                    float sum1 = 0;
-                    float sum2 = 0;
-                    float sum3 = 0;
-                    float total2 = 0;
+                    float sumModerate = 0;
+                    float sumNormal = 0;
+                    float sumBorderHigh = 0;
+                    float sumHigh = 0;
+                    float total = 0;
                     if (dsRecord.Tables[0].Rows.Count > 0)
                     {
-                        total2 = dsRecord.Tables[0].Rows.Count;
+                        total = dsRecord.Tables[0].Rows.Count;
                         for (int i = 0; i < dsRecord.Tables[0].Rows.Count; i++)
                         {
-                            string strOldV = dsRecord.Tables[0].Rows[i]["Data"].ToString();
-                            double strV = Convert.ToDouble(strOldV);
+                            string strValue = dsRecord.Tables[0].Rows[i]["Data"].ToString();
+                            double dblValue = Convert.ToDouble(strValue);
                             // The band limits depend on strUSex, which must be exactly "Male" or
                             // "FeMale". A reading outside the normal range counts as Moderate
                             // whether it is low or high. The normal range is 13.5 to 16.5 for
                             // "Male" and 12.1 to 15.1 for "FeMale".
                             if (strUSex == "Male")
                             {
-                                if (strV < 13.5)
+                                if (dblValue < 13.5)
                                 {
-                                    sum++;
+                                    sumModerate++;
                                 }
-                                else if (strV >= 13.5 && strV <= 16.5)
+                                else if (dblValue >= 13.5 && dblValue <= 16.5)
                                 {
-                                    sum1++;
+                                    sumNormal++;
                                 }
-                                else if (strV > 16.5)
+                                else if (dblValue > 16.5)
                                 {
-                                    sum++;
+                                    sumModerate++;
                                 }
                             }
                             if (strUSex == "FeMale")
                             {
-                                if (strV < 12.1)
+                                if (dblValue < 12.1)
                                 {
-                                    sum++;
+                                    sumModerate++;
                                 }
-                                else if (strV >= 12.1 && strV <= 15.1)
+                                else if (dblValue >= 12.1 && dblValue <= 15.1)
                                 {
-                                    sum1++;
+                                    sumNormal++;
                                 }
-                                else if (strV > 15.1)
+                                else if (dblValue > 15.1)
                                 {
-                                    sum++;
+                                    sumModerate++;
                                 }
                             }
                         }
-                        double ans3 = (sum * 100) / total2;
-                        ans3 = Math.Round(ans3);
+                        double ansModerate = (sumModerate * 100) / total;
+                        ansModerate = Math.Round(ansModerate);
 
-                        double ans2 = (sum1 * 100) / total2;
-                        ans2 = Math.Round(ans2);
+                        double ansNormal = (sumNormal * 100) / total;
+                        ansNormal = Math.Round(ansNormal);
 
-                        double ans1 = (sum2 * 100) / total2;
-                        ans1 = Math.Round(ans1);
+                        double ansBorderHigh = (sumBorderHigh * 100) / total;
+                        ansBorderHigh = Math.Round(ansBorderHigh);
 
-                        double ans = (sum3 * 100) / total2;
-                        ans = Math.Round(ans);
+                        double ansHigh = (sumHigh * 100) / total;
+                        ansHigh = Math.Round(ansHigh);
                         chPie.Series.Add("HbA1c");
                         chPie.Series[0].ChartType = SeriesChartType.Pie;
 
                         int j = 0;
-                        if (ans3 > 0)
+                        if (ansModerate > 0)
                         {
-                            chPie.Series[0].Points.AddXY("Moderate", ans3);
+                            chPie.Series[0].Points.AddXY("Moderate", ansModerate);
                             chPie.Series[0].Points[j].Color = Color.FromArgb(238, 221, 130);
                             j++;
                         }
-                        if (ans2 > 0)
+                        if (ansNormal > 0)
                         {
-                            chPie.Series[0].Points.AddXY("Normal", ans2);
+                            chPie.Series[0].Points.AddXY("Normal", ansNormal);
                             chPie.Series[0].Points[j].Color = Color.FromArgb(154, 205, 50);
                             j++;
                         }
-                        if (ans1 > 0)
+                        if (ansBorderHigh > 0)
                         {
-                            chPie.Series[0].Points.AddXY("Border High", ans1);
+                            chPie.Series[0].Points.AddXY("Border High", ansBorderHigh);
                             chPie.Series[0].Points[j].Color = Color.FromArgb(255, 165, 0);
                             j++;
                         }
-                        if (ans > 0)
+                        if (ansHigh > 0)
                         {
-                            chPie.Series[0].Points.AddXY("High", ans);
+                            chPie.Series[0].Points.AddXY("High", ansHigh);
                             chPie.Series[0].Points[j].Color = Color.FromArgb(255, 127, 80);
                             j++;
                         }
@@ -398,87 +392,87 @@ namespace DalnoLio
 
                 if (cmbMType.Text == "Uric Acid")
                 {
-                    float sum = 0;
-                    float sum1 = 0;
-                    float sum2 = 0;
-                    float sum3 = 0;
+                    float sumModerate = 0;
+                    float sumNormal = 0;
+                    float sumBorderHigh = 0;
+                    float sumHigh = 0;
                     float total = 0;
                     if (dsRecord.Tables[0].Rows.Count > 0)
                     {
                         total = dsRecord.Tables[0].Rows.Count;
                         for (int i = 0; i < dsRecord.Tables[0].Rows.Count; i++)
                         {
-                            string strOldV = dsRecord.Tables[0].Rows[i]["Data"].ToString();
-                            double strV = Convert.ToDouble(strOldV);
+                            string strValue = dsRecord.Tables[0].Rows[i]["Data"].ToString();
+                            double dblValue = Convert.ToDouble(strValue);
                             // As with hemoglobin, both low and high readings count as Moderate.
                             // The normal range is 3 to 7.2 for "Male" and 2 to 6 for "FeMale".
                             if (strUSex == "Male")
                             {
-                                if (strV < 3)
+                                if (dblValue < 3)
                                 {
-                                    sum++;
+                                    sumModerate++;
                                 }
-                                else if (strV >= 3 && strV <= 7.2)
+                                else if (dblValue >= 3 && dblValue <= 7.2)
                                 {
-                                    sum1++;
+                                    sumNormal++;
                                 }
-                                else if (strV > 7.2)
+                                else if (dblValue > 7.2)
                                 {
-                                    sum++;
+                                    sumModerate++;
                                 }
                             }
                             if (strUSex == "FeMale")
                             {
-                                if (strV < 2)
+                                if (dblValue < 2)
                                 {
-                                    sum++;
+                                    sumModerate++;
                                 }
-                                else if (strV >= 2 && strV <= 6)
+                                else if (dblValue >= 2 && dblValue <= 6)
                                 {
-                                    sum1++;
+                                    sumNormal++;
                                 }
-                                else if (strV > 6)
+                                else if (dblValue > 6)
                                 {
-                                    sum++;
+                                    sumModerate++;
                                 }
                             }
                         }
-                        double ans3 = (sum * 100) / total;
-                        ans3 = Math.Round(ans3);
+                        double ansModerate = (sumModerate * 100) / total;
+                        ansModerate = Math.Round(ansModerate);
 
-                        double ans2 = (sum1 * 100) / total;
-                        ans2 = Math.Round(ans2);
+                        double ansNormal = (sumNormal * 100) / total;
+                        ansNormal = Math.Round(ansNormal);
 
-                        double ans1 = (sum2 * 100) / total;
-                        ans1 = Math.Round(ans1);
+                        double ansBorderHigh = (sumBorderHigh * 100) / total;
+                        ansBorderHigh = Math.Round(ansBorderHigh);
 
-                        double ans = (sum3 * 100) / total;
-                        ans = Math.Round(ans);
+                        double ansHigh = (sumHigh * 100) / total;
+                        ansHigh = Math.Round(ansHigh);
                         chPie.Series.Add("HbA1c");
                         chPie.Series[0].ChartType = SeriesChartType.Pie;
 
                         int j = 0;
-                        if (ans3 > 0)
+                        if (ansModerate > 0)
                         {
-                            chPie.Series[0].Points.AddXY("Moderate", ans3);
+                            chPie.Series[0].Points.AddXY("Moderate", ansModerate);
                             chPie.Series[0].Points[j].Color = Color.FromArgb(238, 221, 130);
                             j++;
                         }
-                        if (ans2 > 0)
+                        if (ansNormal > 0)
                         {
-                            chPie.Series[0].Points.AddXY("Normal", ans2);
+                            chPie.Series[0].Points.AddXY("Normal", ansNormal);
                             chPie.Series[0].Points[j].Color = Color.FromArgb(154, 205, 50);
                             j++;
                         }
-                        if (ans1 > 0)
+                        if (ansBorderHigh > 0)
                         {
-                            chPie.Series[0].Points.AddXY("Border High", ans1);
+                            chPie.Series[0].Points.AddXY("Border High", ansBorderHigh);
                             chPie.Series[0].Points[j].Color = Color.FromArgb(255, 165, 0);
                             j++;
                         }
-                        if (ans > 0)
+                        if (ansHigh > 0)
                         {
-                            chPie.Series[0].Points.AddXY("High", ans);
+                            chPie.Series[0].Points.AddXY("High", ansHigh);
                             chPie.Series[0].Points[j].Color = Color.FromArgb(255, 127, 80);
                             j++;
                         }
@@ -487,90 +481,90 @@ namespace DalnoLio
 
                 if (cmbMType.Text == "Glucose")
                 {
-                    float sum = 0;
-                    float sum1 = 0;
-                    float sum2 = 0;
-                    float sum3 = 0;
+                    float sumModerate = 0;
+                    float sumNormal = 0;
+                    float sumBorderHigh = 0;
+                    float sumHigh = 0;
                     float total = 0;
                     if (dsRecord.Tables[0].Rows.Count > 0)
                     {
                         total = dsRecord.Tables[0].Rows.Count;
                         for (int i = 0; i < dsRecord.Tables[0].Rows.Count; i++)
                         {
-                            string strOldV = dsRecord.Tables[0].Rows[i]["Data"].ToString();
-                            double strV = Convert.ToDouble(strOldV);
+                            string strValue = dsRecord.Tables[0].Rows[i]["Data"].ToString();
+                            double dblValue = Convert.ToDouble(strValue);
                             // Low readings are banded before the meal context is checked: below 50
                             // is High, and 50 to 69 is Moderate. The blocks below only take
                             // readings of 70 and above, so no reading is counted twice.
-                            if (strV < 50)
+                            if (dblValue < 50)
                             {
-                                sum3++;
+                                sumHigh++;
                             }
-                            else if (strV < 70)
+                            else if (dblValue < 70)
                             {
-                                sum++;
+                                sumModerate++;
                             }
                             // Before a meal, 70 to 99 is Normal and anything above 99 is High.
                             if (cmbVType.Text == "Before Meal")
                             {
-                                if (strV >= 70 && strV <= 99)
+                                if (dblValue >= 70 && dblValue <= 99)
                                 {
-                                    sum1++;
+                                    sumNormal++;
                                 }
-                                else if (strV > 99)
+                                else if (dblValue > 99)
                                 {
-                                    sum3++;
+                                    sumHigh++;
                                 }
                             }
                             // After any meal, or with "All", the wider range of 70 to 140 counts
                             // as Normal, and anything above 140 is High.
                             if (cmbVType.Text == "After Breakfast" || cmbVType.Text == "After Lunch" || cmbVType.Text == "After Dinner" || cmbVType.Text == "All")
                             {
-                                if (strV >= 70 && strV <= 140)
+                                if (dblValue >= 70 && dblValue <= 140)
                                 {
-                                    sum1++;
+                                    sumNormal++;
                                 }
-                                else if (strV > 140)
+                                else if (dblValue > 140)
                                 {
-                                    sum3++;
+                                    sumHigh++;
                                 }
                             }
                         }
-                        double ans3 = (sum * 100) / total;
-                        ans3 = Math.Round(ans3);
+                        double ansModerate = (sumModerate * 100) / total;
+                        ansModerate = Math.Round(ansModerate);
 
-                        double ans2 = (sum1 * 100) / total;
-                        ans2 = Math.Round(ans2);
+                        double ansNormal = (sumNormal * 100) / total;
+                        ansNormal = Math.Round(ansNormal);
 
-                        double ans1 = (sum2 * 100) / total;
-                        ans1 = Math.Round(ans1);
+                        double ansBorderHigh = (sumBorderHigh * 100) / total;
+                        ansBorderHigh = Math.Round(ansBorderHigh);
 
-                        double ans = (sum3 * 100) / total;
-                        ans = Math.Round(ans);
+                        double ansHigh = (sumHigh * 100) / total;
+                        ansHigh = Math.Round(ansHigh);
                         chPie.Series.Add("HbA1c");
                         chPie.Series[0].ChartType = SeriesChartType.Pie;
                         int j = 0;
-                        if (ans3 > 0)
+                        if (ansModerate > 0)
                         {
-                            chPie.Series[0].Points.AddXY("Moderate", ans3);
+                            chPie.Series[0].Points.AddXY("Moderate", ansModerate);
                             chPie.Series[0].Points[j].Color = Color.FromArgb(238, 221, 130);
                             j++;
                         }
-                        if (ans2 > 0)
+                        if (ansNormal > 0)
                         {
-                            chPie.Series[0].Points.AddXY("Normal", ans2);
+                            chPie.Series[0].Points.AddXY("Normal", ansNormal);
                             chPie.Series[0].Points[j].Color = Color.FromArgb(154, 205, 50);
                             j++;
                         }
-                        if (ans1 > 0)
+                        if (ansBorderHigh > 0)
                         {
-                            chPie.Series[0].Points.AddXY("Border High", ans1);
+                            chPie.Series[0].Points.AddXY("Border High", ansBorderHigh);
                             chPie.Series[0].Points[j].Color = Color.FromArgb(255, 165, 0);
                             j++;
                         }
-                        if (ans > 0)
+                        if (ansHigh > 0)
                         {
-                            chPie.Series[0].Points.AddXY("High", ans);
+                            chPie.Series[0].Points.AddXY("High", ansHigh);
                             chPie.Series[0].Points[j].Color = Color.FromArgb(255, 127, 80);
                             j++;
                         }
@@ -579,38 +573,37 @@ namespace DalnoLio
 
                 if (cmbMType.Text == "Cholesterol")
                 {
-                    float sum = 0;
-                    float sum1 = 0;
-                    float sum2 = 0;
-                    float sum3 = 0;
+                    float sumModerate = 0;
+                    float sumNormal = 0;
+                    float sumBorderHigh = 0;
+                    float sumHigh = 0;
                     float total = 0;
                     if (dsRecord.Tables[0].Rows.Count > 0)
                     {
                         total = dsRecord.Tables[0].Rows.Count;
                         // The sub-type chooses which table of limits applies. All sub-types share
-                        // the same counters: sum is Moderate, sum1 is Normal, sum2 is Border High
-                        // and sum3 is High. "All" is banded with the Total limits.
+                        // the same counters. "All" is banded with the Total limits.
                         if (cmbVType.Text == "Total" || cmbVType.Text == "All")
                         {
                             for (int i = 0; i < dsRecord.Tables[0].Rows.Count; i++)
                             {
-                                string strOldV = dsRecord.Tables[0].Rows[i]["Data"].ToString();
-                                double strV = Convert.ToDouble(strOldV);
-                                if (strV < 160)
+                                string strValue = dsRecord.Tables[0].Rows[i]["Data"].ToString();
+                                double dblValue = Convert.ToDouble(strValue);
+                                if (dblValue < 160)
                                 {
-                                    sum++;
+                                    sumModerate++;
                                 }
-                                else if (strV >= 160 && strV < 200)
+                                else if (dblValue >= 160 && dblValue < 200)
                                 {
-                                    sum1++;
+                                    sumNormal++;
                                 }
-                                else if (strV >= 200 && strV < 240)
+                                else if (dblValue >= 200 && dblValue < 240)
                                 {
-                                    sum2++;
+                                    sumBorderHigh++;
                                 }
-                                else if (strV >= 240)
+                                else if (dblValue >= 240)
                                 {
-                                    sum3++;
+                                    sumHigh++;
                                 }
                             }
                         }
@@ -620,36 +613,36 @@ namespace DalnoLio
                         {
                             for (int i = 0; i < dsRecord.Tables[0].Rows.Count; i++)
                             {
-                                string strOldV = dsRecord.Tables[0].Rows[i]["Data"].ToString();
-                                double strV = Convert.ToDouble(strOldV);
+                                string strValue = dsRecord.Tables[0].Rows[i]["Data"].ToString();
+                                double dblValue = Convert.ToDouble(strValue);
                                 if (strUSex == "Male")
                                 {
-                                    if (strV < 40)
+                                    if (dblValue < 40)
                                     {
-                                        sum3++;
+                                        sumHigh++;
                                     }
-                                    else if (strV >= 40 && strV < 60)
+                                    else if (dblValue >= 40 && dblValue < 60)
                                     {
-                                        sum++;
+                                        sumModerate++;
                                     }
-                                    else if (strV >= 60)
+                                    else if (dblValue >= 60)
                                     {
-                                        sum1++;
+                                        sumNormal++;
                                     }
                                 }
                                 if (strUSex == "FeMale")
                                 {
-                                    if (strV < 50)
+                                    if (dblValue < 50)
                                     {
-                                        sum3++;
+                                        sumHigh++;
                                     }
-                                    else if (strV >= 40 && strV < 60)
+                                    else if (dblValue >= 40 && dblValue < 60)
                                     {
-                                        sum++;
+                                        sumModerate++;
                                     }
-                                    else if (strV >= 60)
+                                    else if (dblValue >= 60)
                                     {
-                                        sum1++;
+                                        sumNormal++;
                                     }
                                 }
                             }
@@ -658,29 +651,29 @@ namespace DalnoLio
                         {
                             for (int i = 0; i < dsRecord.Tables[0].Rows.Count; i++)
                             {
-                                string strOldV = dsRecord.Tables[0].Rows[i]["Data"].ToString();
-                                double strV = Convert.ToDouble(strOldV);
+                                string strValue = dsRecord.Tables[0].Rows[i]["Data"].ToString();
+                                double dblValue = Convert.ToDouble(strValue);
                                 // For LDL, everything from 160 up, including 200 and above, goes
                                 // into High.
-                                if (strV < 100)
+                                if (dblValue < 100)
                                 {
-                                    sum1++;
+                                    sumNormal++;
                                 }
-                                else if (strV >= 100 && strV < 130)
+                                else if (dblValue >= 100 && dblValue < 130)
                                 {
-                                    sum++;
+                                    sumModerate++;
                                 }
-                                else if (strV >= 130 && strV < 160)
+                                else if (dblValue >= 130 && dblValue < 160)
                                 {
-                                    sum2++;
+                                    sumBorderHigh++;
                                 }
-                                else if (strV >= 160 && strV < 200)
+                                else if (dblValue >= 160 && dblValue < 200)
                                 {
-                                    sum3++;
+                                    sumHigh++;
                                 }
-                                else if (strV >= 200)
+                                else if (dblValue >= 200)
                                 {
-                                    sum3++;
+                                    sumHigh++;
                                 }
                             }
                         }
@@ -688,64 +681,64 @@ namespace DalnoLio
                         {
                             for (int i = 0; i < dsRecord.Tables[0].Rows.Count; i++)
                             {
-                                string strOldV = dsRecord.Tables[0].Rows[i]["Data"].ToString();
-                                double strV = Convert.ToDouble(strOldV);
-                                if (strV < 150)
+                                string strValue = dsRecord.Tables[0].Rows[i]["Data"].ToString();
+                                double dblValue = Convert.ToDouble(strValue);
+                                if (dblValue < 150)
                                 {
-                                    sum1++;
+                                    sumNormal++;
                                 }
-                                else if (strV >= 150 && strV < 200)
+                                else if (dblValue >= 150 && dblValue < 200)
                                 {
-                                    sum++;
+                                    sumModerate++;
                                 }
-                                else if (strV >= 200 && strV < 500)
+                                else if (dblValue >= 200 && dblValue < 500)
                                 {
-                                    sum2++;
+                                    sumBorderHigh++;
                                 }
-                                else if (strV >= 500)
+                                else if (dblValue >= 500)
                                 {
-                                    sum3++;
+                                    sumHigh++;
                                 }
                             }
                         }
 
-                        double ans3 = (sum * 100) / total;
-                        ans3 = Math.Round(ans3);
+                        double ansModerate = (sumModerate * 100) / total;
+                        ansModerate = Math.Round(ansModerate);
 
-                        double ans2 = (sum1 * 100) / total;
-                        ans2 = Math.Round(ans2);
+                        double ansNormal = (sumNormal * 100) / total;
+                        ansNormal = Math.Round(ansNormal);
 
-                        double ans1 = (sum2 * 100) / total;
-                        ans1 = Math.Round(ans1);
+                        double ansBorderHigh = (sumBorderHigh * 100) / total;
+                        ansBorderHigh = Math.Round(ansBorderHigh);
 
-                        double ans = (sum3 * 100) / total;
-                        ans = Math.Round(ans);
+                        double ansHigh = (sumHigh * 100) / total;
+                        ansHigh = Math.Round(ansHigh);
 
                         chPie.Series.Add("BP");
                         chPie.Series[0].ChartType = SeriesChartType.Pie;
 
                         int j = 0;
-                        if (ans3 > 0)
+                        if (ansModerate > 0)
                         {
-                            chPie.Series[0].Points.AddXY("Moderate", ans3);
+                            chPie.Series[0].Points.AddXY("Moderate", ansModerate);
                             chPie.Series[0].Points[j].Color = Color.FromArgb(238, 221, 130);
                             j++;
                         }
-                        if (ans2 > 0)
+                        if (ansNormal > 0)
                         {
-                            chPie.Series[0].Points.AddXY("Normal", ans2);
+                            chPie.Series[0].Points.AddXY("Normal", ansNormal);
                             chPie.Series[0].Points[j].Color = Color.FromArgb(154, 205, 50);
                             j++;
                         }
-                        if (ans1 > 0)
+                        if (ansBorderHigh > 0)
                         {
-                            chPie.Series[0].Points.AddXY("Border High", ans1);
+                            chPie.Series[0].Points.AddXY("Border High", ansBorderHigh);
                             chPie.Series[0].Points[j].Color = Color.FromArgb(255, 165, 0);
                             j++;
                         }
-                        if (ans > 0)
+                        if (ansHigh > 0)
                         {
-                            chPie.Series[0].Points.AddXY("High", ans);
+                            chPie.Series[0].Points.AddXY("High", ansHigh);
                             chPie.Series[0].Points[j].Color = Color.FromArgb(255, 127, 80);
                             j++;
                         }
