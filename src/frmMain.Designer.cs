@@ -33,7 +33,7 @@ namespace DalnoLio
             this.btnMinimize = new System.Windows.Forms.Button();
             this.btnMaximize = new System.Windows.Forms.Button();
             this.btnExit = new System.Windows.Forms.Button();
-            this.label7 = new System.Windows.Forms.Label();
+            this.lblView = new System.Windows.Forms.Label();
             this.pbSType = new System.Windows.Forms.PictureBox();
             this.pnlLChart = new System.Windows.Forms.Panel();
             this.lblMType = new System.Windows.Forms.Label();
@@ -85,15 +85,15 @@ namespace DalnoLio
             this.pnlSyncStart = new System.Windows.Forms.Panel();
             this.lblSType = new System.Windows.Forms.Label();
             this.cmbSType = new System.Windows.Forms.ComboBox();
-            this.label27 = new System.Windows.Forms.Label();
+            this.lblComport = new System.Windows.Forms.Label();
             this.cmbComport = new System.Windows.Forms.ComboBox();
-            this.label33 = new System.Windows.Forms.Label();
+            this.lblSCategory = new System.Windows.Forms.Label();
             this.cmbSCategory = new System.Windows.Forms.ComboBox();
             this.btnDataSync = new System.Windows.Forms.Button();
-            this.label45 = new System.Windows.Forms.Label();
-            this.label49 = new System.Windows.Forms.Label();
-            this.label44 = new System.Windows.Forms.Label();
-            this.label47 = new System.Windows.Forms.Label();
+            this.lblTotal = new System.Windows.Forms.Label();
+            this.lblNew = new System.Windows.Forms.Label();
+            this.lblDuplicate = new System.Windows.Forms.Label();
+            this.lblInvalid = new System.Windows.Forms.Label();
             this.lblRSync = new System.Windows.Forms.Label();
             this.pnlSync = new System.Windows.Forms.Panel();
             this.pnlImport = new System.Windows.Forms.Panel();
@@ -195,12 +195,12 @@ namespace DalnoLio
             this.btnExit.Text = "X";
             this.btnExit.Click += new System.EventHandler(this.btnExit_Click);
             //
-            // label7
+            // lblView
             //
-            this.label7.AutoSize = true;
-            this.label7.Location = new System.Drawing.Point(5, 48);
-            this.label7.Name = "label7";
-            this.label7.Text = "View >> List";
+            this.lblView.AutoSize = true;
+            this.lblView.Location = new System.Drawing.Point(5, 48);
+            this.lblView.Name = "lblView";
+            this.lblView.Text = "View >> List";
             //
             // pbSType
             //
@@ -451,15 +451,15 @@ namespace DalnoLio
             //
             this.pnlSyncStart.Controls.Add(this.lblSType);
             this.pnlSyncStart.Controls.Add(this.cmbSType);
-            this.pnlSyncStart.Controls.Add(this.label27);
+            this.pnlSyncStart.Controls.Add(this.lblComport);
             this.pnlSyncStart.Controls.Add(this.cmbComport);
-            this.pnlSyncStart.Controls.Add(this.label33);
+            this.pnlSyncStart.Controls.Add(this.lblSCategory);
             this.pnlSyncStart.Controls.Add(this.cmbSCategory);
             this.pnlSyncStart.Controls.Add(this.btnDataSync);
-            this.pnlSyncStart.Controls.Add(this.label45);
-            this.pnlSyncStart.Controls.Add(this.label49);
-            this.pnlSyncStart.Controls.Add(this.label44);
-            this.pnlSyncStart.Controls.Add(this.label47);
+            this.pnlSyncStart.Controls.Add(this.lblTotal);
+            this.pnlSyncStart.Controls.Add(this.lblNew);
+            this.pnlSyncStart.Controls.Add(this.lblDuplicate);
+            this.pnlSyncStart.Controls.Add(this.lblInvalid);
             this.pnlSyncStart.Controls.Add(this.lblRSync);
             this.pnlSyncStart.Location = new System.Drawing.Point(5, 70);
             this.pnlSyncStart.Name = "pnlSyncStart";
@@ -470,17 +470,17 @@ namespace DalnoLio
             this.cmbSType.Location = new System.Drawing.Point(120, 10);
             this.cmbSType.Name = "cmbSType";
             this.cmbSType.Size = new System.Drawing.Size(150, 21);
-            this.label27.Location = new System.Drawing.Point(10, 48);
-            this.label27.Name = "label27";
-            this.label27.Size = new System.Drawing.Size(100, 18);
-            this.label27.Text = "COM Port";
+            this.lblComport.Location = new System.Drawing.Point(10, 48);
+            this.lblComport.Name = "lblComport";
+            this.lblComport.Size = new System.Drawing.Size(100, 18);
+            this.lblComport.Text = "COM Port";
             this.cmbComport.Location = new System.Drawing.Point(120, 45);
             this.cmbComport.Name = "cmbComport";
             this.cmbComport.Size = new System.Drawing.Size(150, 21);
-            this.label33.Location = new System.Drawing.Point(10, 83);
-            this.label33.Name = "label33";
-            this.label33.Size = new System.Drawing.Size(100, 18);
-            this.label33.Text = "Category";
+            this.lblSCategory.Location = new System.Drawing.Point(10, 83);
+            this.lblSCategory.Name = "lblSCategory";
+            this.lblSCategory.Size = new System.Drawing.Size(100, 18);
+            this.lblSCategory.Text = "Category";
             this.cmbSCategory.Location = new System.Drawing.Point(120, 80);
             this.cmbSCategory.Name = "cmbSCategory";
             this.cmbSCategory.Size = new System.Drawing.Size(150, 21);
@@ -488,18 +488,18 @@ namespace DalnoLio
             this.btnDataSync.Name = "btnDataSync";
             this.btnDataSync.Size = new System.Drawing.Size(100, 28);
             this.btnDataSync.Text = "Sync";
-            this.label45.Location = new System.Drawing.Point(10, 160);
-            this.label45.Name = "label45";
-            this.label45.Size = new System.Drawing.Size(120, 18);
-            this.label49.Location = new System.Drawing.Point(140, 160);
-            this.label49.Name = "label49";
-            this.label49.Size = new System.Drawing.Size(120, 18);
-            this.label44.Location = new System.Drawing.Point(270, 160);
-            this.label44.Name = "label44";
-            this.label44.Size = new System.Drawing.Size(120, 18);
-            this.label47.Location = new System.Drawing.Point(400, 160);
-            this.label47.Name = "label47";
-            this.label47.Size = new System.Drawing.Size(120, 18);
+            this.lblTotal.Location = new System.Drawing.Point(10, 160);
+            this.lblTotal.Name = "lblTotal";
+            this.lblTotal.Size = new System.Drawing.Size(120, 18);
+            this.lblNew.Location = new System.Drawing.Point(140, 160);
+            this.lblNew.Name = "lblNew";
+            this.lblNew.Size = new System.Drawing.Size(120, 18);
+            this.lblDuplicate.Location = new System.Drawing.Point(270, 160);
+            this.lblDuplicate.Name = "lblDuplicate";
+            this.lblDuplicate.Size = new System.Drawing.Size(120, 18);
+            this.lblInvalid.Location = new System.Drawing.Point(400, 160);
+            this.lblInvalid.Name = "lblInvalid";
+            this.lblInvalid.Size = new System.Drawing.Size(120, 18);
             this.lblRSync.Location = new System.Drawing.Point(10, 190);
             this.lblRSync.Name = "lblRSync";
             this.lblRSync.Size = new System.Drawing.Size(500, 18);
@@ -625,7 +625,7 @@ namespace DalnoLio
             this.Controls.Add(this.btnMinimize);
             this.Controls.Add(this.btnMaximize);
             this.Controls.Add(this.btnExit);
-            this.Controls.Add(this.label7);
+            this.Controls.Add(this.lblView);
             this.Controls.Add(this.pbSType);
             this.Controls.Add(this.pnlLChart);
             this.Controls.Add(this.pnlList);
@@ -668,7 +668,7 @@ namespace DalnoLio
         private System.Windows.Forms.Button btnMinimize;
         private System.Windows.Forms.Button btnMaximize;
         private System.Windows.Forms.Button btnExit;
-        private System.Windows.Forms.Label label7;
+        private System.Windows.Forms.Label lblView;
         private System.Windows.Forms.PictureBox pbSType;
         private System.Windows.Forms.Panel pnlLChart;
         private System.Windows.Forms.Label lblMType;
@@ -720,15 +720,15 @@ namespace DalnoLio
         private System.Windows.Forms.Panel pnlSyncStart;
         private System.Windows.Forms.Label lblSType;
         private System.Windows.Forms.ComboBox cmbSType;
-        private System.Windows.Forms.Label label27;
+        private System.Windows.Forms.Label lblComport;
         private System.Windows.Forms.ComboBox cmbComport;
-        private System.Windows.Forms.Label label33;
+        private System.Windows.Forms.Label lblSCategory;
         private System.Windows.Forms.ComboBox cmbSCategory;
         private System.Windows.Forms.Button btnDataSync;
-        private System.Windows.Forms.Label label45;
-        private System.Windows.Forms.Label label49;
-        private System.Windows.Forms.Label label44;
-        private System.Windows.Forms.Label label47;
+        private System.Windows.Forms.Label lblTotal;
+        private System.Windows.Forms.Label lblNew;
+        private System.Windows.Forms.Label lblDuplicate;
+        private System.Windows.Forms.Label lblInvalid;
         private System.Windows.Forms.Label lblRSync;
         private System.Windows.Forms.Panel pnlSync;
         private System.Windows.Forms.Panel pnlImport;

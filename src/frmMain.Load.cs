@@ -84,7 +84,7 @@ namespace DalnoLio
 
         /// <summary>
         /// Hides every view panel and the Delete and Edit buttons. Callers then show only their
-        /// own. It leaves strType and label7 unchanged.
+        /// own. It leaves strType and lblView unchanged.
         /// </summary>
         private void funDisable()
         {
@@ -122,7 +122,7 @@ namespace DalnoLio
             pnlLChart.Visible = true;
             dgMeterData.Visible = true;
             strType = "List";
-            label7.Text = "View >> List";
+            lblView.Text = "View >> List";
             btnDelete.Visible = true;
             btnEdit.Visible = true;
             for (int x = 0; x < dgMeterData.Rows.Count; x++)
@@ -146,7 +146,7 @@ namespace DalnoLio
             try { t.Suspend(); }
             catch (Exception ex)
             { }
-            label7.Text = "View >> Graph";
+            lblView.Text = "View >> Graph";
             strType = "Line";
             funDisable();
 
@@ -547,7 +547,7 @@ namespace DalnoLio
             try { t.Suspend(); }
             catch (Exception ex)
             { }
-            label7.Text = "View >> Pie Chart";
+            lblView.Text = "View >> Pie Chart";
             strType = "Pie";
             funDisable();
             pnlLChart.Visible = true;

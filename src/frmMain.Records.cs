@@ -837,10 +837,10 @@ namespace DalnoLio
             }
             // Counters and selections are reset so each sync starts from zero. The com port and
             // category selectors and btnDataSync are left disabled here.
-            this.label44.Text = "Duplicate : 0";
-            this.label49.Text = "New : 0";
-            this.label47.Text = "Invalid : 0";
-            this.label45.Text = "Total : 0";
+            this.lblDuplicate.Text = "Duplicate : 0";
+            this.lblNew.Text = "New : 0";
+            this.lblInvalid.Text = "Invalid : 0";
+            this.lblTotal.Text = "Total : 0";
             this.intSyncSFlag = 0;
             this.cmbSType.SelectedIndex = -1;
             this.cmbComport.SelectedIndex = -1;
@@ -849,8 +849,8 @@ namespace DalnoLio
             this.funDisable();
             this.pnlSyncStart.Visible = true;
             this.lblRSync.Text = "";
-            this.label33.Enabled = false;
-            this.label27.Enabled = false;
+            this.lblSCategory.Enabled = false;
+            this.lblComport.Enabled = false;
             this.cmbComport.Enabled = false;
             this.cmbSCategory.Enabled = false;
             this.btnDataSync.Enabled = false;

@@ -124,13 +124,13 @@ namespace DalnoLio.Tests
             ComboBox category = Get<ComboBox>("cmbSCategory");
             category.Items.Add("Glucose");
             category.SelectedIndex = 0;
-            Get<Label>("label49").Text = "New : 7";
+            Get<Label>("lblNew").Text = "New : 7";
             Program.strSCategory = "Glucose";
 
             Click("btnSync");
 
             Assert.True(Get<Panel>("pnlSyncStart").Visible);
-            Assert.Equal(new[] { "Duplicate : 0", "New : 0", "Invalid : 0", "Total : 0" }, new[] { "label44", "label49", "label47", "label45" }.Select(n => Get<Label>(n).Text));
+            Assert.Equal(new[] { "Duplicate : 0", "New : 0", "Invalid : 0", "Total : 0" }, new[] { "lblDuplicate", "lblNew", "lblInvalid", "lblTotal" }.Select(n => Get<Label>(n).Text));
             Assert.Equal(-1, category.SelectedIndex);
             Assert.Equal("", Program.strSCategory);
             Assert.False(Get<Button>("btnDataSync").Enabled);
