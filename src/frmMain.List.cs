@@ -278,14 +278,14 @@ namespace DalnoLio
             // every row after it. A null cell value at ToString is one such case.
             try
             {
-                foreach (DataGridViewRow row1 in dgMeterData.Rows)
+                foreach (DataGridViewRow row in dgMeterData.Rows)
                 {
                     // Colours are worked out from the values already shown in the grid. kPa is
                     // multiplied back to mmHg so the bands stay in mmHg, but rounding makes this
                     // approximate: 121 mmHg is shown as 16.13 kPa and compared as 120.975.
-                    string strEntryType = row1.Cells[7].Value.ToString();
-                    string strValue = row1.Cells[4].Value.ToString();
-                    string strValue1 = row1.Cells[5].Value.ToString();
+                    string strEntryType = row.Cells[7].Value.ToString();
+                    string strValue = row.Cells[4].Value.ToString();
+                    string strValue1 = row.Cells[5].Value.ToString();
                     double dblValue = 0;
                     double dblValue1 = 0;
                     if (ubp == "mmhg")
@@ -303,7 +303,7 @@ namespace DalnoLio
                     // on the other columns.
                     if (strEntryType == "Manual")
                     {
-                        row1.DefaultCellStyle.BackColor = Color.LightCyan;
+                        row.DefaultCellStyle.BackColor = Color.LightCyan;
                     }
                     // The bands are tested from most severe down, and the first match wins. Green
                     // needs both values in range. For example, 125/85 misses every earlier band
@@ -312,23 +312,23 @@ namespace DalnoLio
                     {
                         // In this scheme 255,127,80 marks the top band, 255,165,0 the next band,
                         // 154,205,50 the normal range and 238,221,130 everything else.
-                        row1.Cells[4].Style.BackColor = Color.FromArgb(255, 127, 80);
-                        row1.Cells[5].Style.BackColor = Color.FromArgb(255, 127, 80);
+                        row.Cells[4].Style.BackColor = Color.FromArgb(255, 127, 80);
+                        row.Cells[5].Style.BackColor = Color.FromArgb(255, 127, 80);
                     }
                     else if (dblValue >= 130 || dblValue1 >= 90)
                     {
-                        row1.Cells[4].Style.BackColor = Color.FromArgb(255, 165, 0);
-                        row1.Cells[5].Style.BackColor = Color.FromArgb(255, 165, 0);
+                        row.Cells[4].Style.BackColor = Color.FromArgb(255, 165, 0);
+                        row.Cells[5].Style.BackColor = Color.FromArgb(255, 165, 0);
                     }
                     else if (dblValue >= 90 && dblValue < 120 && dblValue1 >= 60 && dblValue1 < 80)
                     {
-                        row1.Cells[4].Style.BackColor = Color.FromArgb(154, 205, 50);
-                        row1.Cells[5].Style.BackColor = Color.FromArgb(154, 205, 50);
+                        row.Cells[4].Style.BackColor = Color.FromArgb(154, 205, 50);
+                        row.Cells[5].Style.BackColor = Color.FromArgb(154, 205, 50);
                     }
                     else
                     {
-                        row1.Cells[4].Style.BackColor = Color.FromArgb(238, 221, 130);
-                        row1.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
+                        row.Cells[4].Style.BackColor = Color.FromArgb(238, 221, 130);
+                        row.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
 
                     }
                 }
@@ -563,10 +563,10 @@ namespace DalnoLio
                 {
                     try
                     {
-                        foreach (DataGridViewRow row1 in dgMeterData.Rows)
+                        foreach (DataGridViewRow row in dgMeterData.Rows)
                         {
-                            string strEntryType = row1.Cells[7].Value.ToString();
-                            string strValue = row1.Cells[5].Value.ToString();
+                            string strEntryType = row.Cells[7].Value.ToString();
+                            string strValue = row.Cells[5].Value.ToString();
                             double dblValue = 0;
                             if (uglu == "mg")
                             {
@@ -577,27 +577,27 @@ namespace DalnoLio
                                 // The displayed mmol/L value is turned back into mg/dL, by the
                                 // factor of the row's mode, before it is compared with the bands.
                                 // For example, 180 shows as 4.65 and is compared as 179.82.
-                                dblValue = Convert.ToDouble(strValue) * (row1.Cells[4].Value.ToString() == "Triglyceride" ? 88.57 : 38.67);
+                                dblValue = Convert.ToDouble(strValue) * (row.Cells[4].Value.ToString() == "Triglyceride" ? 88.57 : 38.67);
                             }
                             if (strEntryType == "Manual")
                             {
-                                row1.DefaultCellStyle.BackColor = Color.LightCyan;
+                                row.DefaultCellStyle.BackColor = Color.LightCyan;
                             }
                             if (dblValue < 160)
                             {
-                                row1.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
+                                row.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
                             }
                             else if (dblValue >= 160 && dblValue < 200)
                             {
-                                row1.Cells[5].Style.BackColor = Color.FromArgb(154, 205, 50);
+                                row.Cells[5].Style.BackColor = Color.FromArgb(154, 205, 50);
                             }
                             else if (dblValue >= 200 && dblValue < 240)
                             {
-                                row1.Cells[5].Style.BackColor = Color.FromArgb(255, 165, 0);
+                                row.Cells[5].Style.BackColor = Color.FromArgb(255, 165, 0);
                             }
                             else if (dblValue >= 240)
                             {
-                                row1.Cells[5].Style.BackColor = Color.FromArgb(255, 127, 80);
+                                row.Cells[5].Style.BackColor = Color.FromArgb(255, 127, 80);
                             }
                         }
                     }
@@ -609,10 +609,10 @@ namespace DalnoLio
                 {
                     try
                     {
-                        foreach (DataGridViewRow row1 in dgMeterData.Rows)
+                        foreach (DataGridViewRow row in dgMeterData.Rows)
                         {
-                            string strEntryType = row1.Cells[7].Value.ToString();
-                            string strValue = row1.Cells[5].Value.ToString();
+                            string strEntryType = row.Cells[7].Value.ToString();
+                            string strValue = row.Cells[5].Value.ToString();
                             double dblValue = 0;
                             if (uglu == "mg")
                             {
@@ -624,7 +624,7 @@ namespace DalnoLio
                             }
                             if (strEntryType == "Manual")
                             {
-                                row1.DefaultCellStyle.BackColor = Color.LightCyan;
+                                row.DefaultCellStyle.BackColor = Color.LightCyan;
                             }
                             // strUSex must be exactly "Male" or "FeMale". Any other value leaves
                             // the reading cell uncoloured.
@@ -632,30 +632,30 @@ namespace DalnoLio
                             {
                                 if (dblValue < 40)
                                 {
-                                    row1.Cells[5].Style.BackColor = Color.FromArgb(255, 127, 80);
+                                    row.Cells[5].Style.BackColor = Color.FromArgb(255, 127, 80);
                                 }
                                 else if (dblValue >= 40 && dblValue < 60)
                                 {
-                                    row1.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
+                                    row.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
                                 }
                                 else if (dblValue >= 60)
                                 {
-                                    row1.Cells[5].Style.BackColor = Color.FromArgb(154, 205, 50);
+                                    row.Cells[5].Style.BackColor = Color.FromArgb(154, 205, 50);
                                 }
                             }
                             if (strUSex == "FeMale")
                             {
                                 if (dblValue < 50)
                                 {
-                                    row1.Cells[5].Style.BackColor = Color.FromArgb(255, 127, 80);
+                                    row.Cells[5].Style.BackColor = Color.FromArgb(255, 127, 80);
                                 }
                                 else if (dblValue >= 40 && dblValue < 60)
                                 {
-                                    row1.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
+                                    row.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
                                 }
                                 if (dblValue >= 60)
                                 {
-                                    row1.Cells[5].Style.BackColor = Color.FromArgb(154, 205, 50);
+                                    row.Cells[5].Style.BackColor = Color.FromArgb(154, 205, 50);
                                 }
                             }
                         }
@@ -669,10 +669,10 @@ namespace DalnoLio
                 {
                     try
                     {
-                        foreach (DataGridViewRow row1 in dgMeterData.Rows)
+                        foreach (DataGridViewRow row in dgMeterData.Rows)
                         {
-                            string strEntryType = row1.Cells[7].Value.ToString();
-                            string strValue = row1.Cells[5].Value.ToString();
+                            string strEntryType = row.Cells[7].Value.ToString();
+                            string strValue = row.Cells[5].Value.ToString();
                             double dblValue = 0;
                             if (uglu == "mg")
                             {
@@ -684,27 +684,27 @@ namespace DalnoLio
                             }
                             if (strEntryType == "Manual")
                             {
-                                row1.DefaultCellStyle.BackColor = Color.LightCyan;
+                                row.DefaultCellStyle.BackColor = Color.LightCyan;
                             }
                             if (dblValue < 100)
                             {
-                                row1.Cells[5].Style.BackColor = Color.FromArgb(154, 205, 50);
+                                row.Cells[5].Style.BackColor = Color.FromArgb(154, 205, 50);
                             }
                             else if (dblValue >= 100 && dblValue < 130)
                             {
-                                row1.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
+                                row.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
                             }
                             else if (dblValue >= 130 && dblValue < 160)
                             {
-                                row1.Cells[5].Style.BackColor = Color.FromArgb(255, 165, 0);
+                                row.Cells[5].Style.BackColor = Color.FromArgb(255, 165, 0);
                             }
                             else if (dblValue >= 160 && dblValue < 200)
                             {
-                                row1.Cells[5].Style.BackColor = Color.FromArgb(255, 127, 80);
+                                row.Cells[5].Style.BackColor = Color.FromArgb(255, 127, 80);
                             }
                             else if (dblValue >= 200)
                             {
-                                row1.Cells[5].Style.BackColor = Color.FromArgb(255, 127, 80);
+                                row.Cells[5].Style.BackColor = Color.FromArgb(255, 127, 80);
                             }
                         }
                     }
@@ -717,10 +717,10 @@ namespace DalnoLio
                    
                     try
                     {
-                        foreach (DataGridViewRow row1 in dgMeterData.Rows)
+                        foreach (DataGridViewRow row in dgMeterData.Rows)
                         {
-                            string strEntryType = row1.Cells[7].Value.ToString();
-                            string strValue = row1.Cells[5].Value.ToString();
+                            string strEntryType = row.Cells[7].Value.ToString();
+                            string strValue = row.Cells[5].Value.ToString();
                             double dblValue = 0;
                             if (uglu == "mg")
                             {
@@ -732,23 +732,23 @@ namespace DalnoLio
                             }
                             if (strEntryType == "Manual")
                             {
-                                row1.DefaultCellStyle.BackColor = Color.LightCyan;
+                                row.DefaultCellStyle.BackColor = Color.LightCyan;
                             }
                             if (dblValue < 150)
                             {
-                                row1.Cells[5].Style.BackColor = Color.FromArgb(154, 205, 50);
+                                row.Cells[5].Style.BackColor = Color.FromArgb(154, 205, 50);
                             }
                             else if (dblValue >= 150 && dblValue < 200)
                             {
-                                row1.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
+                                row.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
                             }
                             else if (dblValue >= 200 && dblValue < 500)
                             {
-                                row1.Cells[5].Style.BackColor = Color.FromArgb(255, 165, 0);
+                                row.Cells[5].Style.BackColor = Color.FromArgb(255, 165, 0);
                             }
                             else if (dblValue >= 500)
                             {
-                                row1.Cells[5].Style.BackColor = Color.FromArgb(255, 127, 80);
+                                row.Cells[5].Style.BackColor = Color.FromArgb(255, 127, 80);
                             }
                         }
                     }
@@ -761,10 +761,10 @@ namespace DalnoLio
             {
                 try
                 {
-                    foreach (DataGridViewRow row1 in dgMeterData.Rows)
+                    foreach (DataGridViewRow row in dgMeterData.Rows)
                     {
-                        string strEntryType = row1.Cells[7].Value.ToString();
-                        string strValue = row1.Cells[5].Value.ToString();
+                        string strEntryType = row.Cells[7].Value.ToString();
+                        string strValue = row.Cells[5].Value.ToString();
                         double dblValue = 0;
                         if (uglu == "mg")
                         {
@@ -776,27 +776,27 @@ namespace DalnoLio
                         }
                         if (strEntryType == "Manual")
                         {
-                            row1.DefaultCellStyle.BackColor = Color.LightCyan;
+                            row.DefaultCellStyle.BackColor = Color.LightCyan;
                         }
                         // The two low bands are set for every mode first. The mode checks below
                         // only touch values of 70 and up, so they never overwrite these.
                         if (dblValue < 50)
                         {
-                            row1.Cells[5].Style.BackColor = Color.FromArgb(255, 127, 80);
+                            row.Cells[5].Style.BackColor = Color.FromArgb(255, 127, 80);
                         }
                         else if (dblValue < 70)
                         {
-                            row1.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
+                            row.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
                         }
                         if (cmbVType.Text == "Before Meal")
                         {
                             if (dblValue >= 70 && dblValue <= 99)
                             {
-                                row1.Cells[5].Style.BackColor = Color.FromArgb(154, 205, 50);
+                                row.Cells[5].Style.BackColor = Color.FromArgb(154, 205, 50);
                             }
                             else if (dblValue > 99)
                             {
-                                row1.Cells[5].Style.BackColor = Color.FromArgb(255, 127, 80);
+                                row.Cells[5].Style.BackColor = Color.FromArgb(255, 127, 80);
                             }
                         }
                         // "All" uses the after-meal bands for every row, including before-meal
@@ -805,11 +805,11 @@ namespace DalnoLio
                         {
                             if (dblValue >= 70 && dblValue <= 140)
                             {
-                                row1.Cells[5].Style.BackColor = Color.FromArgb(154, 205, 50);
+                                row.Cells[5].Style.BackColor = Color.FromArgb(154, 205, 50);
                             }
                             else if (dblValue > 140)
                             {
-                                row1.Cells[5].Style.BackColor = Color.FromArgb(255, 127, 80);
+                                row.Cells[5].Style.BackColor = Color.FromArgb(255, 127, 80);
                             }
                         }
                     }
@@ -822,28 +822,28 @@ namespace DalnoLio
             {
                 try
                 {
-                    foreach (DataGridViewRow row1 in dgMeterData.Rows)
+                    foreach (DataGridViewRow row in dgMeterData.Rows)
                     {
-                        string strEntryType = row1.Cells[7].Value.ToString();
-                        string strValue = row1.Cells[5].Value.ToString();
+                        string strEntryType = row.Cells[7].Value.ToString();
+                        string strValue = row.Cells[5].Value.ToString();
                         // HbA1c is always a percentage, so no unit conversion is done before the
                         // bands are checked.
                         double dblValue = Convert.ToDouble(strValue);
                         if (strEntryType == "Manual")
                         {
-                            row1.DefaultCellStyle.BackColor = Color.LightCyan;
+                            row.DefaultCellStyle.BackColor = Color.LightCyan;
                         }
                         if (dblValue < 5.7)
                         {
-                            row1.Cells[5].Style.BackColor = Color.FromArgb(154, 205, 50);
+                            row.Cells[5].Style.BackColor = Color.FromArgb(154, 205, 50);
                         }
                         else if (dblValue >= 5.7 && dblValue < 6.5)
                         {
-                            row1.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
+                            row.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
                         }
                         else if (dblValue >= 6.5)
                         {
-                            row1.Cells[5].Style.BackColor = Color.FromArgb(255, 127, 80);
+                            row.Cells[5].Style.BackColor = Color.FromArgb(255, 127, 80);
                         }
                     }
                 }
@@ -855,10 +855,10 @@ namespace DalnoLio
             {
                 try
                 {
-                    foreach (DataGridViewRow row1 in dgMeterData.Rows)
+                    foreach (DataGridViewRow row in dgMeterData.Rows)
                     {
-                        string strEntryType = row1.Cells[7].Value.ToString();
-                        string strValue = row1.Cells[5].Value.ToString();
+                        string strEntryType = row.Cells[7].Value.ToString();
+                        string strValue = row.Cells[5].Value.ToString();
                         double dblValue = 0;
                         if (uglu == "mg")
                         {
@@ -872,7 +872,7 @@ namespace DalnoLio
                         }
                         if (strEntryType == "Manual")
                         {
-                            row1.DefaultCellStyle.BackColor = Color.LightCyan;
+                            row.DefaultCellStyle.BackColor = Color.LightCyan;
                         }
                         // Values outside the normal range get 238,221,130 whether they are too low
                         // or too high.
@@ -880,30 +880,30 @@ namespace DalnoLio
                         {
                             if (dblValue < 3)
                             {
-                                row1.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
+                                row.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
                             }
                             else if (dblValue >= 3 && dblValue <= 7.2)
                             {
-                                row1.Cells[5].Style.BackColor = Color.FromArgb(154, 205, 50);
+                                row.Cells[5].Style.BackColor = Color.FromArgb(154, 205, 50);
                             }
                             else if (dblValue > 7.2)
                             {
-                                row1.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
+                                row.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
                             }
                         }
                         if (strUSex == "FeMale")
                         {
                             if (dblValue < 2)
                             {
-                                row1.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
+                                row.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
                             }
                             else if (dblValue >= 2 && dblValue <= 6)
                             {
-                                row1.Cells[5].Style.BackColor = Color.FromArgb(154, 205, 50);
+                                row.Cells[5].Style.BackColor = Color.FromArgb(154, 205, 50);
                             }
                             else if (dblValue > 6)
                             {
-                                row1.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
+                                row.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
                             }
                         }
                     }
@@ -916,10 +916,10 @@ namespace DalnoLio
             {
                 try
                 {
-                    foreach (DataGridViewRow row1 in dgMeterData.Rows)
+                    foreach (DataGridViewRow row in dgMeterData.Rows)
                     {
-                        string strEntryType = row1.Cells[7].Value.ToString();
-                        string strValue = row1.Cells[5].Value.ToString();
+                        string strEntryType = row.Cells[7].Value.ToString();
+                        string strValue = row.Cells[5].Value.ToString();
                         double dblValue = 0;
                         if (uglu == "mg")
                         {
@@ -933,36 +933,36 @@ namespace DalnoLio
                         }
                         if (strEntryType == "Manual")
                         {
-                            row1.DefaultCellStyle.BackColor = Color.LightCyan;
+                            row.DefaultCellStyle.BackColor = Color.LightCyan;
                         }
                         if (strUSex == "Male")
                         {
                             if (dblValue < 13.5)
                             {
-                                row1.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
+                                row.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
                             }
                             else if (dblValue >= 13.5 && dblValue <= 16.5)
                             {
-                                row1.Cells[5].Style.BackColor = Color.FromArgb(154, 205, 50);
+                                row.Cells[5].Style.BackColor = Color.FromArgb(154, 205, 50);
                             }
                             else if (dblValue > 16.5)
                             {
-                                row1.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
+                                row.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
                             }
                         }
                         if (strUSex == "FeMale")
                         {
                             if (dblValue < 12.1)
                             {
-                                row1.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
+                                row.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
                             }
                             else if (dblValue >= 12.1 && dblValue <= 15.1)
                             {
-                                row1.Cells[5].Style.BackColor = Color.FromArgb(154, 205, 50);
+                                row.Cells[5].Style.BackColor = Color.FromArgb(154, 205, 50);
                             }
                             else if (dblValue > 15.1)
                             {
-                                row1.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
+                                row.Cells[5].Style.BackColor = Color.FromArgb(238, 221, 130);
                             }
                         }
                     }
