@@ -51,7 +51,7 @@ namespace DalnoLio
         {
             try
             {
-                foreach (Process p in System.Diagnostics.Process.GetProcessesByName("MultiCheckManager"))
+                foreach (Process p in Process.GetProcessesByName("MultiCheckManager"))
                 {
                     // Every process with this name is killed, not just one. Failures such as a
                     // process that already exited are swallowed one by one, so the rest are still
@@ -197,21 +197,21 @@ namespace DalnoLio
 
                 dtpUDOB.CustomFormat = "dd/MM/yyyy";
                 dtpUDOB.Format = DateTimePickerFormat.Custom;
-                dtpUDOB.MaxDate = System.DateTime.Now;
+                dtpUDOB.MaxDate = DateTime.Now;
 
                 txtDFrom.CustomFormat = "dd/MM/yyyy";
                 txtDFrom.Format = DateTimePickerFormat.Custom;
                 // MaxDate stops future dates being picked. It is set before the Value assignments
                 // below, which must stay at or below it or the picker throws.
-                txtDFrom.MaxDate = System.DateTime.Now;
+                txtDFrom.MaxDate = DateTime.Now;
 
                 txtDTo.CustomFormat = "dd/MM/yyyy";
                 txtDTo.Format = DateTimePickerFormat.Custom;
-                txtDTo.MaxDate = System.DateTime.Now;
+                txtDTo.MaxDate = DateTime.Now;
 
                 txtDate.CustomFormat = "dd/MM/yyyy";
                 txtDate.Format = DateTimePickerFormat.Custom;
-                txtDate.MaxDate = System.DateTime.Now;
+                txtDate.MaxDate = DateTime.Now;
 
 
                 ToolTip1.SetToolTip(this.btnAllUser, "This menu displays all users. \nHere you can delete or edit user information. \nYou can also set a default user by simply clicking \"Make Default User\" and then clicking \"OK\" on the system prompt.");
@@ -228,31 +228,12 @@ namespace DalnoLio
                 ToolTip1.SetToolTip(this.btnUnit, "Unit");
 
                 int iMonth = DateTime.Now.Month;
-                
-                string cMonth = iMonth.ToString();
-                if (cMonth.Length == 1)
-                {
-                    cMonth = "0" + cMonth.ToString();
-                }
-
                 int iDay = DateTime.Now.Day;
-                
-                string cDay = iDay.ToString();
-
-                if (cDay.Length == 1)
-                {
-                    cDay = "0" + cDay.ToString();
-                }
                 int iYear = DateTime.Now.Year;
-                string cYear = iYear.ToString();
-                if (cYear.Length == 2)
-                {
-                    cYear = "20" + cYear.ToString();
-                }
 
                 // newDate is today's date with the time at midnight, so it never exceeds the
                 // MaxDate of Now set above.
-                DateTime newDate = new DateTime(Convert.ToInt32(cYear), Convert.ToInt32(cMonth), Convert.ToInt32(cDay));
+                DateTime newDate = new DateTime(iYear, iMonth, iDay);
 
                 txtDTo.Value = newDate;
                 dtpUDOB.Value = newDate;
@@ -260,11 +241,8 @@ namespace DalnoLio
                 // The default range starts 18 months back. AddMonths clamps the day, so from the
                 // 31st of August it lands on the 28th or 29th of February of the previous year.
                 DateTime newDate1 = newDate.AddMonths(-iMonths);
-                string cYear1 = newDate1.Year.ToString();
 
-                DateTime newDate2 = new DateTime(Convert.ToInt32(cYear1), Convert.ToInt32(newDate1.Month.ToString()), Convert.ToInt32(newDate1.Day.ToString()));
-
-                txtDFrom.Value = newDate2;
+                txtDFrom.Value = newDate1;
 
                 cmbUType.Text = "mg/dL";
                 strUSex = "";
@@ -288,7 +266,6 @@ namespace DalnoLio
                 if (uds.Tables[0].Rows.Count > 0)
                 {
                     iUnit = uds.Tables[0].Rows[0]["category1"].ToString();
-                    String cUnit = uds.Tables[0].Rows[0]["category2"].ToString();
                 }
 
 
@@ -374,7 +351,6 @@ namespace DalnoLio
 
               
                 DataGridViewCheckBoxColumn select = new DataGridViewCheckBoxColumn();
-                CheckBox chkList = new CheckBox();
                 select.HeaderText = "Select All";
                 select.SortMode = DataGridViewColumnSortMode.NotSortable;
                 select.Width = 70;
@@ -508,30 +484,12 @@ namespace DalnoLio
             txtDate.CustomFormat = "dd/MM/yyyy";
             txtDate.Format = DateTimePickerFormat.Custom;
             // The date picker is capped at now before today's date is assigned to it.
-            txtDate.MaxDate = System.DateTime.Now;
+            txtDate.MaxDate = DateTime.Now;
             int iMonth = DateTime.Now.Month;
-            string cMonth = iMonth.ToString();
-            if (cMonth.Length == 1)
-            {
-                cMonth = "0" + cMonth.ToString();
-            }
-
             int iDay = DateTime.Now.Day;
-            
-            string cDay = iDay.ToString();
-            if (cDay.Length == 1)
-            {
-                cDay = "0" + cDay.ToString();
-            }
-
             int iYear = DateTime.Now.Year;
-            string cYear = iYear.ToString();
-            if (cYear.Length == 2)
-            {
-                cYear = "20" + cYear.ToString();
-            }
 
-            DateTime newDate = new DateTime(Convert.ToInt32(cYear), Convert.ToInt32(cMonth), Convert.ToInt32(cDay));
+            DateTime newDate = new DateTime(iYear, iMonth, iDay);
             txtDate.Value = newDate;
             tmTimer.Interval = 50;
             tmTimer.Enabled = true;

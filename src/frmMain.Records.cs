@@ -739,17 +739,17 @@ namespace DalnoLio
                 yOut += this.dgMeterData.Rows[cnt].Height;
                 // Every row rectangle uses the height of row 0.
                 e.Graphics.DrawRectangle(Pens.Black, 50, yOut, 50, this.dgMeterData.Rows[0].Height);
-                e.Graphics.DrawString(this.dgMeterData.Rows[cnt].Cells[0].FormattedValue.ToString(), this.dgMeterData.Font, Brushes.Black, new RectangleF(50f, (float)yOut, 50f, (float)this.dgMeterData.Rows[0].Height), sfl);
+                e.Graphics.DrawString(this.dgMeterData.Rows[cnt].Cells[0].FormattedValue.ToString(), this.dgMeterData.Font, Brushes.Black, new RectangleF(50f, yOut, 50f, this.dgMeterData.Rows[0].Height), sfl);
                 e.Graphics.DrawRectangle(Pens.Black, 100, yOut, 100, this.dgMeterData.Rows[0].Height);
-                e.Graphics.DrawString(this.dgMeterData.Rows[cnt].Cells[1].Value.ToString(), this.dgMeterData.Font, Brushes.Black, new RectangleF(100f, (float)yOut, 100f, (float)this.dgMeterData.Rows[0].Height), sfl);
+                e.Graphics.DrawString(this.dgMeterData.Rows[cnt].Cells[1].Value.ToString(), this.dgMeterData.Font, Brushes.Black, new RectangleF(100f, yOut, 100f, this.dgMeterData.Rows[0].Height), sfl);
                 e.Graphics.DrawRectangle(Pens.Black, 200, yOut, 70, this.dgMeterData.Rows[0].Height);
-                e.Graphics.DrawString(this.dgMeterData.Rows[cnt].Cells[2].Value.ToString(), this.dgMeterData.Font, Brushes.Black, new RectangleF(200f, (float)yOut, 70f, (float)this.dgMeterData.Rows[0].Height), sfl);
+                e.Graphics.DrawString(this.dgMeterData.Rows[cnt].Cells[2].Value.ToString(), this.dgMeterData.Font, Brushes.Black, new RectangleF(200f, yOut, 70f, this.dgMeterData.Rows[0].Height), sfl);
                 e.Graphics.DrawRectangle(Pens.Black, 270, yOut, 120, this.dgMeterData.Rows[0].Height);
-                e.Graphics.DrawString(this.dgMeterData.Rows[cnt].Cells[3].Value.ToString(), this.dgMeterData.Font, Brushes.Black, new RectangleF(270f, (float)yOut, 120f, (float)this.dgMeterData.Rows[0].Height), sfl);
+                e.Graphics.DrawString(this.dgMeterData.Rows[cnt].Cells[3].Value.ToString(), this.dgMeterData.Font, Brushes.Black, new RectangleF(270f, yOut, 120f, this.dgMeterData.Rows[0].Height), sfl);
                 e.Graphics.DrawRectangle(Pens.Black, 390, yOut, 202, this.dgMeterData.Rows[0].Height);
-                e.Graphics.DrawString(this.dgMeterData.Rows[cnt].Cells[4].Value.ToString(), this.dgMeterData.Font, Brushes.Black, new RectangleF(390f, (float)yOut, 202f, (float)this.dgMeterData.Rows[0].Height), sfl);
+                e.Graphics.DrawString(this.dgMeterData.Rows[cnt].Cells[4].Value.ToString(), this.dgMeterData.Font, Brushes.Black, new RectangleF(390f, yOut, 202f, this.dgMeterData.Rows[0].Height), sfl);
                 e.Graphics.DrawRectangle(Pens.Black, 592, yOut, 202, this.dgMeterData.Rows[0].Height);
-                e.Graphics.DrawString(this.dgMeterData.Rows[cnt].Cells[5].Value.ToString(), this.dgMeterData.Font, Brushes.Black, new RectangleF(592f, (float)yOut, 202f, (float)this.dgMeterData.Rows[0].Height), sfl);
+                e.Graphics.DrawString(this.dgMeterData.Rows[cnt].Cells[5].Value.ToString(), this.dgMeterData.Font, Brushes.Black, new RectangleF(592f, yOut, 202f, this.dgMeterData.Rows[0].Height), sfl);
                 xOut += this.dgMeterData.Columns[0].Width;
                 cnt++;
             }
