@@ -150,8 +150,8 @@ namespace DalnoLio
                                     // String X values turn the axis into a list of labels. Points
                                     // are evenly spaced, one per date with readings, and a day
                                     // without readings leaves no gap.
-                                    chMeter.Series["SBP"].Points.AddXY(ds1.Tables[0].Rows[i]["DateValue"].ToString(), new object[] { dbResult });
-                                    chMeter.Series["DBP"].Points.AddXY(ds1.Tables[0].Rows[i]["DateValue"].ToString(), new object[] { dbResult1 });
+                                    chMeter.Series["SBP"].Points.AddXY(ds1.Tables[0].Rows[i]["DateValue"].ToString(), dbResult);
+                                    chMeter.Series["DBP"].Points.AddXY(ds1.Tables[0].Rows[i]["DateValue"].ToString(), dbResult1);
                                     // The thresholds below are in mmHg, the unit the stored
                                     // averages use (the kPa branch divides them by 7.5). The raw
                                     // values are reloaded here so a point's colour is the same in
@@ -265,14 +265,14 @@ namespace DalnoLio
                                 {
                                     if (strCategory1 == "mg")
                                     {
-                                        chMeter.Series[0].Points.AddXY(ds1.Tables[0].Rows[i]["DateValue"].ToString(), new object[] { Math.Round(Convert.ToDouble(ds1.Tables[0].Rows[i]["Result"].ToString()), 2) });
+                                        chMeter.Series[0].Points.AddXY(ds1.Tables[0].Rows[i]["DateValue"].ToString(), Math.Round(Convert.ToDouble(ds1.Tables[0].Rows[i]["Result"].ToString()), 2));
                                     }
                                     if (strCategory1 == "mmol")
                                     {
                                         // 0.621 per g/dL, rounded to 2 places: 14 g/dL shows as
                                         // 8.69 mmol/L.
                                         double dbResult = Math.Round(Convert.ToDouble(ds1.Tables[0].Rows[i]["Result"].ToString()) * 0.621, 2);
-                                        chMeter.Series[0].Points.AddXY(ds1.Tables[0].Rows[i]["DateValue"].ToString(), new object[] { dbResult });
+                                        chMeter.Series[0].Points.AddXY(ds1.Tables[0].Rows[i]["DateValue"].ToString(), dbResult);
                                     }
                                     string strResult = ds1.Tables[0].Rows[i]["Result"].ToString();
                                 
@@ -376,14 +376,14 @@ namespace DalnoLio
                                 {
                                     if (strCategory1 == "mg")
                                     {
-                                        chMeter.Series[0].Points.AddXY(ds1.Tables[0].Rows[i]["DateValue"].ToString(), new object[] { Math.Round(Convert.ToDouble(ds1.Tables[0].Rows[i]["Result"].ToString()), 2) });
+                                        chMeter.Series[0].Points.AddXY(ds1.Tables[0].Rows[i]["DateValue"].ToString(), Math.Round(Convert.ToDouble(ds1.Tables[0].Rows[i]["Result"].ToString()), 2));
                                     }
                                     if (strCategory1 == "mmol")
                                     {
                                         // 59.5 per mg/dL, rounded to 1 place: 6 mg/dL shows as
                                         // 357.0 on the umol/L axis.
                                         double dbResult = Math.Round(Convert.ToDouble(ds1.Tables[0].Rows[i]["Result"].ToString())*59.5, 1);
-                                        chMeter.Series[0].Points.AddXY(ds1.Tables[0].Rows[i]["DateValue"].ToString(), new object[] { dbResult });
+                                        chMeter.Series[0].Points.AddXY(ds1.Tables[0].Rows[i]["DateValue"].ToString(), dbResult);
                                     }
                                     string strResult = ds1.Tables[0].Rows[i]["Result"].ToString();
                         
@@ -485,7 +485,7 @@ namespace DalnoLio
                                     {
                                         if (strCategory1 == "mg")
                                         {
-                                            chMeter.Series[0].Points.AddXY(ds1.Tables[0].Rows[i]["DateValue"].ToString(), new object[] { Math.Round(Convert.ToDouble(ds1.Tables[0].Rows[i]["Result"].ToString()), 1) });
+                                            chMeter.Series[0].Points.AddXY(ds1.Tables[0].Rows[i]["DateValue"].ToString(), Math.Round(Convert.ToDouble(ds1.Tables[0].Rows[i]["Result"].ToString()), 1));
                                         }
                                         if (strCategory1 == "mmol")
                                         {
@@ -493,7 +493,7 @@ namespace DalnoLio
                                             // mg/dL shows as 5.17. HDL and LDL use the same
                                             // divisor, Triglyceride its own, 88.57.
                                             double dbResult = Math.Round(Convert.ToDouble(ds1.Tables[0].Rows[i]["Result"].ToString())/38.67, 2);
-                                            chMeter.Series[0].Points.AddXY(ds1.Tables[0].Rows[i]["DateValue"].ToString(), new object[] { dbResult });
+                                            chMeter.Series[0].Points.AddXY(ds1.Tables[0].Rows[i]["DateValue"].ToString(), dbResult);
                                         }
 
                                         string strResult = ds1.Tables[0].Rows[i]["Result"].ToString();
@@ -533,12 +533,12 @@ namespace DalnoLio
                                     {
                                         if (strCategory1 == "mg")
                                         {
-                                            chMeter.Series[0].Points.AddXY(ds1.Tables[0].Rows[i]["DateValue"].ToString(), new object[] { Math.Round(Convert.ToDouble(ds1.Tables[0].Rows[i]["Result"].ToString()), 1) });
+                                            chMeter.Series[0].Points.AddXY(ds1.Tables[0].Rows[i]["DateValue"].ToString(), Math.Round(Convert.ToDouble(ds1.Tables[0].Rows[i]["Result"].ToString()), 1));
                                         }
                                         if (strCategory1 == "mmol")
                                         {
                                             double dbResult = Math.Round(Convert.ToDouble(ds1.Tables[0].Rows[i]["Result"].ToString())/38.67, 2);
-                                            chMeter.Series[0].Points.AddXY(ds1.Tables[0].Rows[i]["DateValue"].ToString(), new object[] { dbResult });
+                                            chMeter.Series[0].Points.AddXY(ds1.Tables[0].Rows[i]["DateValue"].ToString(), dbResult);
                                         }
 
                                         string strResult = ds1.Tables[0].Rows[i]["Result"].ToString();
@@ -600,12 +600,12 @@ namespace DalnoLio
                                     {
                                         if (strCategory1 == "mg")
                                         {
-                                            chMeter.Series[0].Points.AddXY(ds1.Tables[0].Rows[i]["DateValue"].ToString(), new object[] { Math.Round(Convert.ToDouble(ds1.Tables[0].Rows[i]["Result"].ToString()), 1) });
+                                            chMeter.Series[0].Points.AddXY(ds1.Tables[0].Rows[i]["DateValue"].ToString(), Math.Round(Convert.ToDouble(ds1.Tables[0].Rows[i]["Result"].ToString()), 1));
                                         }
                                         if (strCategory1 == "mmol")
                                         {
                                             double dbResult = Math.Round(Convert.ToDouble(ds1.Tables[0].Rows[i]["Result"].ToString())/38.67, 2);
-                                            chMeter.Series[0].Points.AddXY(ds1.Tables[0].Rows[i]["DateValue"].ToString(), new object[] { dbResult });
+                                            chMeter.Series[0].Points.AddXY(ds1.Tables[0].Rows[i]["DateValue"].ToString(), dbResult);
                                         }
 
                                         string strResult = ds1.Tables[0].Rows[i]["Result"].ToString();
@@ -653,12 +653,12 @@ namespace DalnoLio
                                     {
                                         if (strCategory1 == "mg")
                                         {
-                                            chMeter.Series[0].Points.AddXY(ds1.Tables[0].Rows[i]["DateValue"].ToString(), new object[] { Math.Round(Convert.ToDouble(ds1.Tables[0].Rows[i]["Result"].ToString()), 1) });
+                                            chMeter.Series[0].Points.AddXY(ds1.Tables[0].Rows[i]["DateValue"].ToString(), Math.Round(Convert.ToDouble(ds1.Tables[0].Rows[i]["Result"].ToString()), 1));
                                         }
                                         if (strCategory1 == "mmol")
                                         {
                                             double dbResult = Math.Round(Convert.ToDouble(ds1.Tables[0].Rows[i]["Result"].ToString())/88.57, 2);
-                                            chMeter.Series[0].Points.AddXY(ds1.Tables[0].Rows[i]["DateValue"].ToString(), new object[] { dbResult });
+                                            chMeter.Series[0].Points.AddXY(ds1.Tables[0].Rows[i]["DateValue"].ToString(), dbResult);
                                         }
 
                                         string strResult = ds1.Tables[0].Rows[i]["Result"].ToString();
@@ -739,7 +739,7 @@ namespace DalnoLio
                                 {
                                     // No unit conversion here: HbA1c is shown as stored, in
                                     // percent, and the ranges test the same value.
-                                    chMeter.Series[0].Points.AddXY(ds1.Tables[0].Rows[i]["DateValue"].ToString(), new object[] { Math.Round(Convert.ToDouble(ds1.Tables[0].Rows[i]["Result"].ToString()), 2) });
+                                    chMeter.Series[0].Points.AddXY(ds1.Tables[0].Rows[i]["DateValue"].ToString(), Math.Round(Convert.ToDouble(ds1.Tables[0].Rows[i]["Result"].ToString()), 2));
 
                                     string strResult = ds1.Tables[0].Rows[i]["Result"].ToString();
                                     Double dbResult1 = Convert.ToDouble(strResult);
@@ -803,14 +803,14 @@ namespace DalnoLio
                                 {
                                     if (strCategory1 == "mg")
                                     {
-                                        chMeter.Series[0].Points.AddXY(ds1.Tables[0].Rows[i]["DateValue"].ToString(), new object[] { Math.Round(Convert.ToDouble(ds1.Tables[0].Rows[i]["Result"].ToString()), 1) });
+                                        chMeter.Series[0].Points.AddXY(ds1.Tables[0].Rows[i]["DateValue"].ToString(), Math.Round(Convert.ToDouble(ds1.Tables[0].Rows[i]["Result"].ToString()), 1));
                                     }
                                     if (strCategory1 == "mmol")
                                     {
                                         // 18.1 mg/dL per mmol/L, rounded to 2 places: 100 mg/dL
                                         // shows as 5.52.
                                         double dbResult = Math.Round(Convert.ToDouble(ds1.Tables[0].Rows[i]["Result"].ToString()) / 18.1, 2);
-                                        chMeter.Series[0].Points.AddXY(ds1.Tables[0].Rows[i]["DateValue"].ToString(), new object[] { dbResult });
+                                        chMeter.Series[0].Points.AddXY(ds1.Tables[0].Rows[i]["DateValue"].ToString(), dbResult);
                                     }
 
 
